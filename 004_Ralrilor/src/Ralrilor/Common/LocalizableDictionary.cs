@@ -1,0 +1,9 @@
+namespace Ralrilor.Common
+{
+	/// <summary>
+	/// Has no members; it carries no data.
+	/// </summary>
+	public class LocalizableDictionary
+	{
+	}
+}

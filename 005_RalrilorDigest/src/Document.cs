@@ -1,0 +1,756 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using System.Globalization;
+using System.Xml.Serialization;
+
+namespace Ralrilor.Digest
+{
+    /// <summary>
+    /// Holds the source text plus its analysis (structure, entities, digest, messages) and converts
+    /// it to and from XML; the text itself lives in the TextContainer base.
+    /// </summary>
+    public class Document : TextContainer, ITextSource
+    {
+        /// <summary>
+        /// Paragraphs, Sentences and Words are flat lists filled side by side; a loaded sentence
+        /// sits both in its paragraph and in this list.
+        /// </summary>
+        private List<Paragraph> paragraphs = new List<Paragraph>();
+
+        private List<Sentence> sentences = new List<Sentence>();
+
+        private List<Word> words = new List<Word>();
+
+        /// <summary>
+        /// Keyed by entity key; loading XML with two entities sharing a key makes Dictionary.Add
+        /// throw.
+        /// </summary>
+        private Dictionary<string, Entity> entities = new Dictionary<string, Entity>();
+
+        private SourceInfo sourceInfo = new SourceInfo();
+
+        private Digest digest = new Digest();
+
+        private List<LogMessage> warnings = new List<LogMessage>();
+
+        private List<LogMessage> errors = new List<LogMessage>();
+
+        /// <summary>
+        /// Start and length are written and parsed with the invariant format so the XML reads back
+        /// the same under any thread culture.
+        /// </summary>
+        private NumberFormatInfo invariantFormat = NumberFormatInfo.InvariantInfo;
+
+        private string name = "";
+
+        private const string NameElementRoot = "Document";
+
+        private const string NameAttributeSourceLengthInSymbols = "SourceLengthInSymbols";
+
+        private const string NameAttributeName = "Name";
+
+        private const string NameElementSource = "Source";
+
+        private const string NameElementParagraphs = "Paragraphs";
+
+        private const string NameElementParagraph = "P";
+
+        private const string NameElementSentence = "S";
+
+        private const string NameAttributeLanguage = "Lang";
+
+        private const string NameElementWord = "W";
+
+        private const string NameAttributeStartPosition = "S";
+
+        private const string NameAttributeLength = "L";
+
+        private const string NameElementEntities = "Entities";
+
+        private const string NameElementEntity = "Entity";
+
+        private const string NameAttributeType = "Type";
+
+        private const string NameElementEntries = "Entries";
+
+        private const string NameElementEntry = "Entry";
+
+        private const string NameAttributeKey = "Key";
+
+        private const string NameAttributeText = "Text";
+
+        private const string NameElementDigest = "Digest";
+
+        private const string NameElementErrors = "Errors";
+
+        private const string NameElementWarnings = "Warnings";
+
+        private const string NameElementError = "Error";
+
+        private const string NameElementWarning = "Warning";
+
+        private const string NameAttributeCode = "Code";
+
+        /// <summary>
+        /// Every flag set, so the parameterless ToXml and Fill overloads write all sections.
+        /// </summary>
+        public static Requisitions AllRequisitions = Requisitions.Source | Requisitions.Keywords | Requisitions.Digest | Requisitions.NamedEntities |
+            Requisitions.Structure;
+
+        [XmlIgnore]
+        public System.Globalization.CultureInfo MostPopularLanguage
+        {
+            get
+            {
+                // Counts sentences per language; sentences whose language compares like the
+                // invariant culture are skipped, so unknown languages never win.
+                Dictionary<System.Globalization.CultureInfo, int> cultures = new Dictionary<System.Globalization.CultureInfo, int>();
+                foreach (Sentence sentence in this.Sentences)
+                {
+                    System.Globalization.CultureInfo language = sentence.Language;
+                    if (language.CompareInfo != System.Globalization.CultureInfo.InvariantCulture.CompareInfo)
+                    {
+                        if (!cultures.ContainsKey(language))
+                        {
+                            cultures.Add(language, 1);
+                            continue;
+                        }
+                        Dictionary<System.Globalization.CultureInfo, int> strs = cultures;
+                        System.Globalization.CultureInfo cultureInfo = language;
+                        System.Globalization.CultureInfo cultureInfo1 = cultureInfo;
+                        // Both index lookups use the same key, so this adds one to that language's
+                        // count.
+                        strs[cultureInfo] = strs[cultureInfo1] + 1;
+                    }
+                }
+                // With no counted sentences the result is InvariantCulture.
+                return this.MaxKeyCulture(cultures);
+            }
+        }
+
+        public string MostPopularLanguageID
+        {
+            get
+            {
+                return LanguagesUtilites.LanguageToXmlString(this.MostPopularLanguage);
+            }
+        }
+
+        public List<Paragraph> Paragraphs
+        {
+            get
+            {
+                return this.paragraphs;
+            }
+        }
+
+        public List<Sentence> Sentences
+        {
+            get
+            {
+                return this.sentences;
+            }
+        }
+
+        public List<Word> Words
+        {
+            get
+            {
+                return this.words;
+            }
+        }
+        [XmlIgnore]
+        public Dictionary<string, Entity> Entities
+        {
+            get
+            {
+                return this.entities;
+            }
+        }
+
+        /// <summary>
+        /// Builds a fresh list on every call, so adding to it does not change Entities; it exists
+        /// because the dictionary itself is not XML-serialized.
+        /// </summary>
+        public List<EntityListUnit> EntitiesList
+        {
+            get
+            {
+                List<EntityListUnit> result = new List<EntityListUnit>();
+                foreach (var unit in this.Entities)
+                {
+                    result.Add(new EntityListUnit() { Key = unit.Key, Value = unit.Value });
+                }
+                return result;
+            }
+        }
+
+        public List<Entity> GetEntities(EntityType filter)
+        {
+            return GetEntities(filter, true);
+        }
+
+        public SourceInfo SourceInfo
+        {
+            get
+            {
+                return this.sourceInfo;
+            }
+            set
+            {
+                if (value == null)
+                {
+                    throw new ArgumentNullException("SourceInfo can not be null");
+                }
+                this.sourceInfo = value;
+            }
+        }
+
+        /// <summary>
+        /// Keywords sort by entry count, most entries first; other types sort by text ignoring
+        /// case, with null text ordered as empty.
+        /// </summary>
+        public List<Entity> GetEntities(EntityType filter, bool sort)
+        {
+            List<Entity> resultEntities = new List<Entity>();
+            foreach (Entity e in this.entities.Values)
+            {
+                if (e.EntityType != filter)
+                {
+                    continue;
+                }
+                resultEntities.Add(e);
+            }
+            if (sort)
+            {
+                switch (filter)
+                {
+                    case EntityType.Keyword:
+                    case EntityType.AdditionalKeyword:
+                        {
+                            // List.Sort is unstable, so keywords with equal entry counts may come
+                            // out in any order.
+                            resultEntities.Sort(delegate (Entity e1, Entity e2) { return e2.Entries.Count.CompareTo(e1.Entries.Count);});
+                            break;
+                        }
+                    default:
+                        {
+                            resultEntities.Sort(delegate (Entity e1, Entity e2)
+                            {
+                                string text = e1.Text ?? "";
+                                string str = e2.Text ?? "";
+                                return string.Compare(text, str, true);
+                            });
+                            break;
+                        }
+                }
+            }
+            return resultEntities;
+        }
+
+        [XmlIgnore]
+        public Digest Digest
+        {
+            get
+            {
+                return this.digest;
+            }
+        }
+        
+        /// <summary>
+        /// Serialized under the element name Digest in place of the ignored Digest object; only
+        /// sentence texts are kept.
+        /// </summary>
+        [XmlElement("Digest")]
+        public List<string> DigestSentences
+        {
+            get
+            {
+                List<string> sentences = new List<string>();
+                foreach (ITextSource sentence in this.digest.Sentences)
+                {
+                    sentences.Add(sentence.Text);
+                }
+                return sentences;
+            }
+        }
+
+        public List<LogMessage> Warnings
+        {
+            get
+            {
+                return this.warnings;
+            }
+        }
+
+        public List<LogMessage> Errors
+        {
+            get
+            {
+                return this.errors;
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return this.name;
+            }
+            set
+            {
+                this.name = value;
+            }
+        }
+
+        /// <summary>
+        /// Empty document; all collections start empty and the name is an empty string.
+        /// </summary>
+        public Document()
+        {
+        }
+
+        public Document(string xmlString)
+        {
+            XmlDocument doc = new XmlDocument();
+            // Null resolver stops external entities and DTDs in the input string from being
+            // fetched.
+            doc.XmlResolver = null;
+            doc.LoadXml(xmlString);
+            LoadFromXmlDocument(doc.DocumentElement);
+        }
+
+        public Document(XmlDocument xmlDocument)
+        {
+            LoadFromXmlDocument(xmlDocument.DocumentElement);
+        }
+
+        public Document(XmlElement root)
+        {
+            LoadFromXmlDocument(root);
+        }
+
+        public class EntityListUnit
+        {
+            public string Key { get; set; }
+
+            public Entity Value { get; set; }
+
+            public EntityListUnit()
+            {
+            }
+        }
+        public bool HaveErrors()
+        {
+            return this.errors.Count > 0;
+        }
+
+        public bool HaveWarnings()
+        {
+            return this.warnings.Count > 0;
+        }
+
+        /// <summary>
+        /// Takes the given collections by reference after Clear, so later changes by the caller
+        /// show up here. Warnings and errors are left as they were.
+        /// </summary>
+        public void LoadData(string name, string source, List<Paragraph> paragraphs, List<Sentence> sentences, List<Word> words, Dictionary<string, Entity> entities, SourceInfo sourceInfo, Digest digest)
+        {
+            this.Clear();
+            this.name = name;
+            this.Text = source;
+            this.paragraphs = paragraphs;
+            this.sentences = sentences;
+            this.words = words;
+            this.entities = entities;
+            this.sourceInfo = sourceInfo;
+            this.digest = digest;
+        }
+
+        private System.Globalization.CultureInfo MaxKeyCulture(Dictionary<System.Globalization.CultureInfo, int> cultures)
+        {
+            // Only a strictly greater count replaces the current best, so on a tie the first
+            // language met in dictionary order wins.
+            int maxValue = 0;
+            System.Globalization.CultureInfo result = System.Globalization.CultureInfo.InvariantCulture;
+            foreach (KeyValuePair<System.Globalization.CultureInfo, int> culture in cultures)
+            {
+                if (culture.Value <= maxValue)
+                {
+                    continue;
+                }
+                maxValue = culture.Value;
+                result = culture.Key;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Empties the analysis collections and resets name and text; SourceInfo, warnings and
+        /// errors are not touched.
+        /// </summary>
+        public void Clear()
+        {
+            this.Entities.Clear();
+            this.Paragraphs.Clear();
+            this.Sentences.Clear();
+            this.Words.Clear();
+            this.Digest.Sentences.Clear();
+            this.name = "";
+            this.Text = "";
+        }
+
+        private void LoadFromXmlDocument(XmlElement root)
+        {
+            // Clear runs first so loading never mixes with old content; a wrong root name throws
+            // only after the current content has been wiped.
+            this.Clear();
+            if (root.Name != "Document")
+            {
+                throw new IOException("Root element must be Document");
+            }
+            XmlAttribute nameAttr = root.Attributes["Name"];
+            if (nameAttr != null)
+            {
+                this.name = nameAttr.Value;
+            }
+            XmlElement sourceInfoElement = root["SourceInfo"];
+            if (sourceInfoElement != null)
+            {
+                this.SourceInfo = new SourceInfo(sourceInfoElement);
+            }
+            // Each section is optional; a missing element leaves that part empty.
+            ReadSource(root);
+            ReadStructure(root);
+            ReadEntities(root);
+            ReadDigest(root);
+            ReadMessagesList(root, "Errors", this.errors, "Error");
+            ReadMessagesList(root, "Warnings", this.warnings, "Warning");
+        }
+
+        public string ToXmlString()
+        {
+            return ToXmlString(AllRequisitions);
+        }
+
+        public string ToXmlString(Requisitions requisitions)
+        {
+            return ToXmlDocument(requisitions).InnerXml;
+        }
+
+        public XmlDocument ToXmlDocument()
+        {
+            return ToXmlDocument(AllRequisitions);
+        }
+
+        /// <summary>
+        /// Starts from a bare Document root, so the result always carries the same root name that
+        /// LoadFromXmlDocument requires.
+        /// </summary>
+        public XmlDocument ToXmlDocument(Requisitions requisitions)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<Document/>");
+            FillXmlElement(doc.DocumentElement, requisitions);
+            return doc;
+        }
+
+        public void FillXmlElement(XmlElement root)
+        {
+            FillXmlElement(root, AllRequisitions);
+        }
+
+        public void FillXmlElement(XmlElement root, Requisitions requisitions)
+        {
+            if (!string.IsNullOrEmpty(this.name))
+            {
+                XmlHelper.AppendAttribute(root, "Name", this.name);
+            }
+            // SourceInfo is written whatever the requisitions are.
+            this.SourceInfo.FillXmlElement(XmlHelper.AppendChild(root, "SourceInfo"));
+            if ((requisitions & Requisitions.Source) != 0)
+            {
+                StoreSource(root);
+            }
+            if ((requisitions & Requisitions.Structure) != 0)
+            {
+                StoreStructure(root);
+            }
+            // Keywords and named entities share one dictionary, so either flag writes every
+            // entity, of all types.
+            if ((requisitions & (Requisitions.Keywords | Requisitions.NamedEntities)) != 0)
+            {
+                StoreEntities(root);
+            }
+            if ((requisitions & Requisitions.Digest) != 0)
+            {
+                StoreDigest(root);
+            }
+            // Messages are written whatever the requisitions are, but only when there are any, so
+            // empty lists produce no element.
+            if (this.Errors.Count > 0)
+            {
+                XmlElement xmlElement = XmlHelper.AppendChild(root, "Errors");
+                StoreMessageList(xmlElement, this.Errors, "Error");
+            }
+            if (this.Warnings.Count > 0)
+            {
+                XmlElement xmlElement1 = XmlHelper.AppendChild(root, "Warnings");
+                StoreMessageList(xmlElement1, this.Warnings, "Warning");
+            }
+        }
+
+        private void StoreSource(XmlElement root)
+        {
+            XmlElement xmlElement = root.OwnerDocument.CreateElement("Source");
+            xmlElement.InnerText = this.Text;
+            root.AppendChild(xmlElement);
+        }
+
+        /// <summary>
+        /// Writes paragraphs and sentences with offsets and language only; words are not written,
+        /// though ReadStructure reads W children when they are present.
+        /// </summary>
+        private void StoreStructure(XmlElement root)
+        {
+            XmlElement xmlElement = root.OwnerDocument.CreateElement("Paragraphs");
+            foreach (Paragraph paragraph in this.Paragraphs)
+            {
+                XmlElement xmlElement1 = root.OwnerDocument.CreateElement("P");
+                this.FillElementAttributesForFragment(xmlElement1, paragraph);
+                foreach (Sentence sentence in paragraph.Sentences)
+                {
+                    XmlElement xmlElement2 = root.OwnerDocument.CreateElement("S");
+                    this.FillElementAttributesForFragment(xmlElement2, sentence);
+                    XmlAttribute xmlAttribute = root.OwnerDocument.CreateAttribute("Lang");
+                    xmlAttribute.Value = LanguagesUtilites.LanguageToXmlString(sentence.Language);
+                    xmlElement2.Attributes.Append(xmlAttribute);
+                    xmlElement1.AppendChild(xmlElement2);
+                }
+                xmlElement.AppendChild(xmlElement1);
+            }
+            root.AppendChild(xmlElement);
+        }
+
+        private void FillElementAttributesForFragment(XmlElement element, Fragment fragment)
+        {
+            XmlAttribute xmlAttribute = element.OwnerDocument.CreateAttribute("S");
+            xmlAttribute.Value = fragment.Start.ToString(this.invariantFormat);
+            XmlAttribute xmlAttribute1 = element.OwnerDocument.CreateAttribute("L");
+            xmlAttribute1.Value = fragment.Length.ToString(this.invariantFormat);
+            element.Attributes.Append(xmlAttribute);
+            element.Attributes.Append(xmlAttribute1);
+        }
+
+        private void StoreEntities(XmlElement root)
+        {
+            XmlElement xmlElement;
+            XmlElement xmlElement1 = root.OwnerDocument.CreateElement("Entities");
+            foreach (Entity value in this.Entities.Values)
+            {
+                xmlElement = root.OwnerDocument.CreateElement("Entity");
+                XmlHelper.AppendAttribute(xmlElement, "Key", value.Key);
+                XmlHelper.AppendAttribute(xmlElement, "Type", EntityTypeUtilites.ETToString(value.EntityType));
+                XmlHelper.AppendAttribute(xmlElement, "Text", value.Text);
+                XmlElement xmlElement2 = root.OwnerDocument.CreateElement("Entries");
+                foreach (Fragment entry in value.Entries)
+                {
+                    XmlElement xmlElement3 = root.OwnerDocument.CreateElement("Entry");
+                    this.FillElementAttributesForFragment(xmlElement3, entry);
+                    xmlElement2.AppendChild(xmlElement3);
+                }
+                xmlElement.AppendChild(xmlElement2);
+                xmlElement1.AppendChild(xmlElement);
+            }
+            root.AppendChild(xmlElement1);
+        }
+
+        private void StoreDigest(XmlElement root)
+        {
+            XmlElement xmlElement = root.OwnerDocument.CreateElement("Digest");
+            foreach (ITextSource sentence in this.Digest.Sentences)
+            {
+                XmlElement xmlElement1 = root.OwnerDocument.CreateElement("S");
+                // Written with ToString, while DigestSentences uses Text; the two agree only where
+                // ToString returns the text.
+                xmlElement1.InnerText = sentence.ToString();
+                xmlElement.AppendChild(xmlElement1);
+            }
+            root.AppendChild(xmlElement);
+        }
+
+        private void StoreMessageList(XmlElement root, List<LogMessage> items, string nameElementItem)
+        {
+            foreach (LogMessage item in items)
+            {
+                XmlElement xmlElement = XmlHelper.AppendChild(root, nameElementItem, item.Text);
+                // Concat turns the code into its decimal text, for example 404 becomes "404".
+                XmlHelper.AppendAttribute(xmlElement, "Code", string.Concat(item.Code));
+            }
+        }
+
+        private void ReadMessagesList(XmlElement root, string elementName, List<LogMessage> items, string nameElementItem)
+        {
+            XmlElement xmlElements = root[elementName];
+            if (xmlElements != null)
+            {
+                foreach (XmlElement childNode in xmlElements.ChildNodes)
+                {
+                    XmlHelper.CheckElementName(childNode, nameElementItem);
+                    int num = 0;
+                    XmlAttribute xmlAttribute = childNode.Attributes["Code"];
+                    // A missing Code attribute gives code 0; one that is present but not an
+                    // integer throws.
+                    if ((xmlAttribute == null ? true : int.TryParse(xmlAttribute.Value, out num)))
+                    {
+                        items.Add(new LogMessage(num, childNode.InnerText));
+                    }
+                    else
+                    {
+                        throw new IOException(string.Concat("Code attribute for Item is not valid integer: \"", xmlAttribute.Value, "\""));
+                    }
+                }
+            }
+        }
+
+        private void ReadSource(XmlElement root)
+        {
+            XmlElement xmlElement = root["Source"];
+            if (xmlElement != null)
+            {
+                this.Text = xmlElement.InnerText;
+            }
+        }
+
+        /// <summary>
+        /// Start and length are both required; a missing or non-integer value throws IOException.
+        /// Each fragment is tied to this document as its owner, and no range check against the text
+        /// is made.
+        /// </summary>
+        private void ReadTextFragment(Fragment fragment, XmlElement element)
+        {
+
+            XmlAttribute index1 = element.Attributes["S"];
+            XmlAttribute length = element.Attributes["L"];
+            if (index1 == null)
+            {
+                throw new IOException("Can't find attribute \"S\"");
+            }
+            if (length == null)
+            {
+                throw new IOException("Can't find attribute \"L\"");
+            }
+            int num = 0;
+            if (!int.TryParse(index1.Value, NumberStyles.Integer, this.invariantFormat, out num))
+            {
+                throw new IOException(string.Concat("Start position have invalid format - \"", index1.Value, "\""));
+            }
+            int num1 = 0;
+            if (!int.TryParse(length.Value, NumberStyles.Integer, this.invariantFormat, out num1))
+            {
+                throw new IOException(string.Concat("Text fragment length have invalid format - \"", length.Value, "\""));
+            }
+            fragment.start = num;
+            fragment.length = num1;
+            fragment.owner = this;
+        }
+
+        private void ReadSentence(Sentence sentence, XmlElement element)
+        {
+            this.ReadTextFragment(sentence, element);
+            XmlAttribute xmlAttribute = element.Attributes["Lang"];
+            // With no Lang attribute the sentence keeps the language a new Sentence starts with.
+            if (xmlAttribute != null)
+            {
+                sentence.Language = LanguagesUtilites.XmlStringToLanguage(xmlAttribute.Value);
+            }
+        }
+
+
+        private void ReadStructure(XmlElement root)
+        {
+            XmlElement item = root["Paragraphs"];
+            if (item != null)
+            {
+                // The casts assume every child is an element; a comment or text node between
+                // elements makes the foreach throw InvalidCastException.
+                foreach (XmlElement childNode in item.ChildNodes)
+                {
+                    XmlHelper.CheckElementName(childNode, "P");
+                    Paragraph paragraph = new Paragraph();
+                    this.ReadTextFragment(paragraph, childNode);
+                    foreach (XmlElement childNode1 in childNode.ChildNodes)
+                    {
+                        XmlHelper.CheckElementName(childNode1, "S");
+                        Sentence sentence = new Sentence();
+                        this.ReadSentence(sentence, childNode1);
+                        foreach (XmlElement xmlElement in childNode1.ChildNodes)
+                        {
+                            XmlHelper.CheckElementName(xmlElement, "W");
+                            Word word = new Word();
+                            this.ReadTextFragment(word, xmlElement);
+                            sentence.Words.Add(word);
+                            // Each word goes into its sentence and also into the document-wide
+                            // list, kept in the order they appear.
+                            this.Words.Add(word);
+                        }
+                        paragraph.Sentences.Add(sentence);
+                        this.Sentences.Add(sentence);
+                    }
+                    this.Paragraphs.Add(paragraph);
+                }
+            }
+        }
+
+        private void ReadEntities(XmlElement root)
+        {
+            XmlElement item = root["Entities"];
+            if (item != null)
+            {
+                foreach (XmlElement childNode in item.ChildNodes)
+                {
+                    
+                    XmlHelper.CheckElementName(childNode, "Entity");
+                    // Key, Type and Text are required; if one is missing the lookup returns null
+                    // and reading its value throws NullReferenceException.
+                    string value = childNode.Attributes["Key"].Value;
+                    EntityType eT = EntityTypeUtilites.StringToET(childNode.Attributes["Type"].Value);
+                    string str = childNode.Attributes["Text"].Value;
+                    Entity entity = new Entity(eT, this, value, str);
+                    this.Entities.Add(entity.Key, entity);
+                    XmlElement xmlElements = childNode["Entries"];
+                    if (xmlElements == null)
+                    {
+                        continue;
+                    }
+                    foreach (XmlElement xmlElement in xmlElements.ChildNodes)
+                    {
+                        XmlHelper.CheckElementName(xmlElement, "Entry");
+                        Fragment fragment = new Fragment();
+                        this.ReadTextFragment(fragment, xmlElement);
+                        entity.Entries.Add(fragment);
+                    }
+                }
+            }
+        }
+
+        private void ReadDigest(XmlElement root)
+        {
+            XmlElement item = root["Digest"];
+            if (item != null)
+            {
+                foreach (XmlElement childNode in item.ChildNodes)
+                {
+                    XmlHelper.CheckElementName(childNode, "S");
+                    // Digest sentences come back as plain text containers with no position in the
+                    // source.
+                    this.Digest.Sentences.Add(new TextContainer(childNode.InnerText));
+                }
+            }
+        }
+
+
+    }
+}
