@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using Ralrilor.Common;
-using Evmenex.Controls;
+using Isv738.Controls; using Evmenex = Isv738;
 using Iveonik.Licensing;
 using DevComponents.DotNetBar.Controls;
 using Iveonik.Converters;

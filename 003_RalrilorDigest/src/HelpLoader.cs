@@ -41,6 +41,10 @@ namespace Ralrilor.Digest
 				// The help file name comes from the current language settings, so switching
 				// language changes which file opens.
 				string path = Path.Combine(IOSync.ExeDirectory, LngAdvanced.Instance.Help);
+				if (!File.Exists(path))
+				{
+					throw new FileNotFoundException(path);
+				}
 				Process.Start(path);
 			}
 			catch (IOException)

@@ -4,9 +4,9 @@ using System.IO;
 
 namespace Ralrilor.Digest
 {
-	public class ProfileManager
+	public class TemplatesManager
 	{
-		public class Profile
+		public class Template
 		{
 			string _path;
 			public readonly bool System;
@@ -29,22 +29,36 @@ namespace Ralrilor.Digest
 			string _name = "";
 			string _view = "";
 
-			public Profile(bool system)
+			public Template(bool system)
 			{
 				this.System = system;
 			}
-			public Profile(string name, string view, bool system)
+			public Template(string name, string view, bool system)
 			{
 				this.System = system;
 				_name = name;
 				_view = view;
 			}
-			public Profile(string name, string view, string path, bool system)
+			public Template(string name, string view, string path, bool system)
 			{
 				this.System = system;
 				_name = name;
 				_view = view;
 				_path = path;
+			}
+			/// <summary>
+			/// The name the template is looked up by: its file name without extension.
+			/// </summary>
+			public string FileNameWithoutExtention
+			{
+				get { return _name; }
+			}
+			/// <summary>
+			/// The shown name (the translated View for "default" and "last").
+			/// </summary>
+			public override string ToString()
+			{
+				return _view;
 			}
 		}
 
@@ -53,8 +67,8 @@ namespace Ralrilor.Digest
 		/// Shared static profiles: their Path and View are set on every instance and reload, not
 		/// per manager.
 		/// </summary>
-		public static readonly Profile Default = new Profile("default", "Default", true);
-		public static readonly Profile Last = new Profile("last", "Last used", true);
+		public static readonly Template Default = new Template("default", "Default", true);
+		public static readonly Template Last = new Template("last", "Last used", true);
 
 		string _folderName = "profiles";
 		string _folder;
@@ -63,12 +77,12 @@ namespace Ralrilor.Digest
 			get { return _folder; }
 		}
 
-		Dictionary<string, Profile> _profiles = new Dictionary<string, Profile>();
-		public Dictionary<string, Profile>.KeyCollection Profiles
+		Dictionary<string, Template> _profiles = new Dictionary<string, Template>();
+		public Dictionary<string, Template>.KeyCollection Profiles
 		{
 			get { return _profiles.Keys; }
 		}
-		public Dictionary<string, Profile>.ValueCollection ProfilesBody
+		public Dictionary<string, Template>.ValueCollection Templates
 		{
 			get { return _profiles.Values; }
 		}
@@ -77,7 +91,7 @@ namespace Ralrilor.Digest
 		/// Создает новый экземпляр класса
 		/// </summary>
 		/// <param name="directoryApplication">путь до директории, где расположено приложение</param>
-		public ProfileManager(string directoryApplication)
+		public TemplatesManager(string directoryApplication)
 		{
 			Translate();
 			_folder = Path.Combine(directoryApplication, _folderName);
@@ -104,7 +118,7 @@ namespace Ralrilor.Digest
 			{
 				Directory.CreateDirectory(dir);
 			}
-			_profiles = new Dictionary<string, Profile>();
+			_profiles = new Dictionary<string, Template>();
 			// массив файлов с профилями
 			string[] files = Directory.GetFiles(dir, "*" + Extention);
 			// сопоставительная таблица имен файлов без путей и полных пути
@@ -124,7 +138,7 @@ namespace Ralrilor.Digest
 			else
 			{
 				// The default profile is always listed, with no Path when its file is absent, so
-				// LoadProfile returns built-in defaults.
+				// LoadTemplate returns built-in defaults.
 				_profiles.Add(Default.Name, Default);
 			}
 			// профиль последний выбранный необязателен
@@ -139,7 +153,7 @@ namespace Ralrilor.Digest
 				// Skips names already added, so files named default or last are not listed twice.
 				if (!_profiles.ContainsKey(name.ToLower()))
 				{
-					var profile = new Profile(name, name, file, false);
+					var profile = new Template(name, name, file, false);
 					_profiles.Add(name.ToLower(), profile);
 				}
 			}
@@ -147,13 +161,13 @@ namespace Ralrilor.Digest
 		/// <summary>
 		/// загружает настройки из профиля с именем <paramref name="name"/> 
 		/// </summary>
-		public TextProcessParams LoadProfile(string name)
+		public TextProcessParams LoadTemplate(string name)
 		{
 			// Lookup is lower-cased, but SaveSettingsAsProfile and ContainName use the name as
 			// given, so mixed-case names saved there are not found here.
 			if (!_profiles.ContainsKey(name.ToLower()))
 				throw new Exception("Profile with name " + name + "is does not exist");
-			Profile profile = _profiles[name.ToLower()];
+			Template profile = _profiles[name.ToLower()];
 			if (profile.Path != null)
 			{
 				try
@@ -178,7 +192,7 @@ namespace Ralrilor.Digest
 		/// <summary>
 		/// сохраняет настройки как профиль
 		/// </summary>
-		public bool SaveSettingsAsProfile(string name, TextProcessParams settings)
+		public bool SaveSettingsAsTemplate(string name, TextProcessParams settings)
 		{
 			try
 			{
@@ -187,7 +201,7 @@ namespace Ralrilor.Digest
 				// stays in the list.
 				if (!_profiles.ContainsKey(name))
 				{
-					var profile = new Profile(name, name, path, false);
+					var profile = new Template(name, name, path, false);
 					_profiles.Add(name, profile);
 				}
 				var sw = new StreamWriter(path);
@@ -226,7 +240,7 @@ namespace Ralrilor.Digest
 		{
 			if (_profiles.ContainsKey(oldName.ToLower()))
 			{
-				var profiles = new Dictionary<string, Profile>();
+				var profiles = new Dictionary<string, Template>();
 				// Builds a new dictionary so renaming does not modify the collection being
 				// enumerated; on failure the old one is kept.
 				foreach (string str in _profiles.Keys)
@@ -241,7 +255,7 @@ namespace Ralrilor.Digest
 							// Throws, and so returns false, when a file with the new name exists
 							// or the profile has no Path.
 							File.Move(profile.Path, path);
-							var newProfile = new Profile(newName, newName, path, false);
+							var newProfile = new Template(newName, newName, path, false);
 							profiles.Add(newName, newProfile);
 						}
 						catch
@@ -283,7 +297,7 @@ namespace Ralrilor.Digest
 		/// <summary>
 		/// находит профиль по имени <paramref name="name"/> 
 		/// </summary>
-		public Profile GetProfileByName(string name)
+		public Template GetProfileByName(string name)
 		{
 			if (ContainName(name))
 			{

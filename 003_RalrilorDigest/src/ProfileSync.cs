@@ -5,31 +5,31 @@ namespace Ralrilor.Digest
 	/// <summary>
 	/// Синхронизация компонетов управления с данными
 	/// </summary>
-	public class ProfileSync
+	public class TemplatesSync
 	{
-		public event ProfileEventHandler ProfileChanged;
+		public event TemplateEventHandler TemplateChanged;
 		
 		string _currentProfile;
-		public string CurrentProfile
+		public string CurrentProfileTemplate
 		{
 			get { return _currentProfile; }
 		}
-		ProfileManager _profileManager;
+		TemplatesManager _profileManager;
 		SettingsSyncManager _settingsManager;
 
-		public class ProfileEventArgs : EventArgs
+		public class TemplateEventArgs : EventArgs
 		{
 			public readonly string Name;
 
-			public ProfileEventArgs(string name)
+			public TemplateEventArgs(string name)
 			{
 				Name = name;
 			}
 		}
 
-		public delegate void ProfileEventHandler(object sender, ProfileEventArgs args);
+		public delegate void TemplateEventHandler(object sender, TemplateEventArgs args);
 
-		public ProfileSync(ProfileManager profileManager, SettingsSyncManager settingsManager)
+		public TemplatesSync(TemplatesManager profileManager, SettingsSyncManager settingsManager)
 		{
 			_profileManager = profileManager;
 			_settingsManager = settingsManager;
@@ -38,7 +38,7 @@ namespace Ralrilor.Digest
 		/// <summary>
 		/// устанавливает настройки в соответстии с настройками профиля с именем <paramref name="name"/> 
 		/// </summary>
-		public void SetProfile(string name)
+		public void SetTemplate(string name)
 		{
 			// Unsubscribing while the profile is applied keeps its own view updates from clearing
 			// the current profile; it is re-added afterwards.
@@ -46,7 +46,7 @@ namespace Ralrilor.Digest
 			TextProcessParams settings = null;
 			try
 			{
-				settings = _profileManager.LoadProfile(name);
+				settings = _profileManager.LoadTemplate(name);
 				_settingsManager.SetTextSettingsToView(settings);
 				_currentProfile = name;
 			}
@@ -56,20 +56,20 @@ namespace Ralrilor.Digest
 				// notified with null.
 				_currentProfile = null;
 			}
-			OnProfileChanged(new ProfileEventArgs(_currentProfile));
+			OnTemplateChanged(new TemplateEventArgs(_currentProfile));
 			_settingsManager.SettingsChanged += _settingsManager_SettingsChanged;
 		}
 		void _settingsManager_SettingsChanged(object sender, EventArgs e)
 		{
 			// Any manual settings change means the view no longer matches a saved profile.
 			_currentProfile = null;
-			OnProfileChanged(new ProfileEventArgs(null));
+			OnTemplateChanged(new TemplateEventArgs(null));
 		}
-		protected virtual void OnProfileChanged(ProfileEventArgs args)
+		protected virtual void OnTemplateChanged(TemplateEventArgs args)
 		{
-			if (ProfileChanged != null)
+			if (TemplateChanged != null)
 			{
-				ProfileChanged(this, args);
+				TemplateChanged(this, args);
 			}
 		}
 	}

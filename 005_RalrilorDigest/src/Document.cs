@@ -110,7 +110,7 @@ namespace Ralrilor.Digest
                 foreach (Sentence sentence in this.Sentences)
                 {
                     System.Globalization.CultureInfo language = sentence.Language;
-                    if (language.CompareInfo != System.Globalization.CultureInfo.InvariantCulture.CompareInfo)
+                    if (!language.CompareInfo.Equals(System.Globalization.CultureInfo.InvariantCulture.CompareInfo))
                     {
                         if (!cultures.ContainsKey(language))
                         {

@@ -143,10 +143,7 @@ namespace Ralrilor.Digest
                 // parts, but only when Source was asked for.
                 if (!NeedToSaveSourceStructure(doc) && (docRequisitions & Requisitions.Source) != 0)
                 {
-                    // Subtraction is only right while both flags are set; it assumes PersonInfo is
-                    // set together with Source, otherwise the value goes wrong.
-                    docRequisitions -= Requisitions.Source;
-                    docRequisitions -= Requisitions.PersonInfo;
+                    docRequisitions &= ~(Requisitions.Source | Requisitions.PersonInfo);
                 }
                 doc.FillXmlElement(docElement, docRequisitions);
             }

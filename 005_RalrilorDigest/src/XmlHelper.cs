@@ -93,9 +93,8 @@ namespace Ralrilor.Digest
             XmlAttribute attr = element.Attributes[attributeName];
             if (attr != null)
             {
-                // A value that does not parse gives 0, not defValue, because TryParse writes 0 on
-                // failure.
-                Int32.TryParse(attr.Value, out value);
+                if (!Int32.TryParse(attr.Value, out value))
+                    value = defValue;
             }
             return value;
         }

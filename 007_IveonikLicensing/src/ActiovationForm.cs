@@ -5,22 +5,10 @@ using System.Windows.Forms;
 using CommonUtils;
 using Isv738.Controls;
 using Ralrilor.Common;
+using Ralrilor.Digest;
 
 namespace Iveonik.Licensing
 {
-	/// <summary>
-	/// Result returned by ShowActivationDialog. NeedCancel is 0, the field default, so closing the
-	/// window without pressing a button returns it.
-	/// </summary>
-	public enum ActionList
-	{
-		NeedCancel=0,
-		NeedBriefView,
-		NeedStartProgram
-		
-	}
-	
-	
 	public partial class ActivationFullForm : Form, IActivationForm
 	{
 		private readonly string _secName = "Iveonik.Licensing.ActivationFullForm";
@@ -148,7 +136,7 @@ namespace Iveonik.Licensing
 		
 		void ActivationFullForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			if (Action == ActionList.NeedCancel)
+			if (Action == ActionList.None)
 			{
 				Action=ActionList.NeedCancel ;
 			}

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Ralrilor.Common;
+using Ralrilor.Digest;
 
 namespace Iveonik.Licensing
 {

@@ -81,7 +81,15 @@ namespace Iveonik.Licensing
         private static bool IsConnectedToInternet()
         {
             int desc;
-            return InternetGetConnectedState(out desc, 0);
+            try
+            {
+                return InternetGetConnectedState(out desc, 0);
+            }
+            catch (DllNotFoundException)
+            {
+                // No wininet outside Windows (Mono): go on, the request itself tells.
+                return true;
+            }
         }
 
         /// <summary>
@@ -300,7 +308,7 @@ namespace Iveonik.Licensing
 
                 // This opens the URL in the default browser. Any exception, including a malformed
                 // ManualActUrl, is swallowed.
-                Process.Start(url);
+                DesktopOpener.Open(url);
             }
             catch
             {
@@ -370,7 +378,7 @@ namespace Iveonik.Licensing
         {
             try
             {
-                Process.Start(_product.BuyUrl);
+                DesktopOpener.Open(_product.BuyUrl);
             }
             catch
             {

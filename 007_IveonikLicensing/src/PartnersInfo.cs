@@ -127,48 +127,4 @@ namespace Iveonik.Licensing
         }
 
     }
-
-
-    #region IActivationForm Members
-
-    public enum ActionList : int
-    {
-        /// <summary>
-        /// Действия не требуется.
-        /// </summary>
-        None = 0,       
-
-        /// <summary>
-        /// Была нажата кнопка выход.
-        /// </summary>
-        NeedCancel = 1, 
-        
-        /// <summary>
-        /// Вызов краткого представления.
-        /// </summary>
-        NeedBriefView = 2,
-
-        /// <summary>
-        /// Вызов полного представления.
-        /// </summary>
-        NeedFullView = 3,       
-
-        /// <summary>
-        /// ВЫзов задачника.
-        /// </summary>
-
-        NeedStartProgram = 4
-    }
-
-    public interface IActivationForm
-    {
-        string LicenseID
-        {
-            get;
-            set;
-        }
-
-        Iveonik.Licensing.ActionList ShowActivationDialog();
-    }
-    #endregion
 }

@@ -27,7 +27,7 @@ namespace Ralrilor.Digest.View
         /// Digest links carry three single-quoted fields: document number, element name and value.
         /// Element and value may be empty; leading backslashes before the value are skipped.
         /// </summary>
-        private readonly string _digestUrlParser="[^']+'(?<DocumentID>[^']+)'[^']+'(?<Element>[^']*)'[^']+'\\'*(?<Value>[^']*)'";
+        private readonly string _digestUrlParser="[^']+'(?<DocumentID>[^']+)'[^']+'(?<Element>[^']*)'[^']+'\\\\*(?<Value>[^']*)'";
 
 
         private readonly string TmpPath = Common.IOSync.TmpFolder;
@@ -193,7 +193,7 @@ namespace Ralrilor.Digest.View
             {
                 if (docId.Equals(DigestUriFormer.macroQueryView, StringComparison.OrdinalIgnoreCase))
                 {
-                    ShowHtml(DigestSettingsHtmlFormer.FormSettingsAsHtml(_result.QueryParams));
+                    ShowInfoHtml(DigestSettingsHtmlFormer.FormSettingsAsHtml(_result.QueryParams));
                 }
                 if (docId.Equals(DigestUriFormer.macroRootView, StringComparison.OrdinalIgnoreCase))
                 {
@@ -204,7 +204,7 @@ namespace Ralrilor.Digest.View
                 // this branch is skipped for the query and root views.
                 if ((document = GetDocument(docId)) != null)
                 {
-                    ShowHtml(new DocumentView(document));
+                    ShowHtml(new DocumentView(document, docId));
                 }
             }
             else

@@ -215,7 +215,7 @@ namespace Ralrilor.Digest.View
                     DocAndUrl.Add(document.Name + "|" + i.ToString());
                 }
                 //GeneralInformation
-                TreeViewNode tNodeAll = new TreeViewNode("General Information", "", DocAndUrl);
+                TreeViewNode tNodeAll = new TreeViewNode("General Information", DigestUriFormer.FormRootView(), DocAndUrl);
                 Nodes.Add(tNodeAll);
                 SetImagesToNodes(Nodes);
 
