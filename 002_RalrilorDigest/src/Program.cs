@@ -126,7 +126,15 @@ namespace Ralrilor.Digest
             }
             catch
             {
-                _errorMessage += " Error adding registry key.";
+                try
+                {
+                    // Where the Windows account can't be mapped (Mono), the key is made without the ACL.
+                    Registry.LocalMachine.CreateSubKey(_subKey);
+                }
+                catch
+                {
+                    _errorMessage += " Error adding registry key.";
+                }
             }
         }
 

@@ -93,7 +93,16 @@ namespace Ralrilor.Common
                 }
             }
 
-            FileSecurity fs2 = File.GetAccessControl(filename);
+            FileSecurity fs2;
+            try
+            {
+                fs2 = File.GetAccessControl(filename);
+            }
+            catch (System.PlatformNotSupportedException)
+            {
+                // Mono has no Windows ACLs: the file keeps its Unix permissions.
+                return;
+            }
             SecurityIdentifier sid = new SecurityIdentifier(
                             WellKnownSidType.WorldSid, null);
             NTAccount account = (NTAccount)sid.Translate(
@@ -122,7 +131,16 @@ namespace Ralrilor.Common
                 }
             }
 
-            DirectorySecurity ds = Directory.GetAccessControl(dirname);
+            DirectorySecurity ds;
+            try
+            {
+                ds = Directory.GetAccessControl(dirname);
+            }
+            catch (System.PlatformNotSupportedException)
+            {
+                // Mono has no Windows ACLs: the folder keeps its Unix permissions.
+                return;
+            }
             SecurityIdentifier sid = new SecurityIdentifier(
                             WellKnownSidType.WorldSid, null);
             NTAccount account = (NTAccount)sid.Translate(

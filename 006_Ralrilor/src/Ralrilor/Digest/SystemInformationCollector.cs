@@ -1072,10 +1072,9 @@ namespace Ralrilor.Digest
 
             using (var winUninstall = Registry.LocalMachine.OpenSubKey(regUninstall))
             {
-                // OpenSubKey returns null when the Uninstall key cannot be opened, and this call
-                // would then throw out of the method; the per-entry try only covers single
-                // subkeys.
-                foreach (string subKeyName in winUninstall.GetSubKeyNames())
+                // OpenSubKey returns null when the Uninstall key is missing (as under Mono); the
+                // list is then empty. The per-entry try only covers single subkeys.
+                foreach (string subKeyName in winUninstall == null ? new string[0] : winUninstall.GetSubKeyNames())
                 {
                     using (RegistryKey _subKey = winUninstall.OpenSubKey(subKeyName))
                     {
