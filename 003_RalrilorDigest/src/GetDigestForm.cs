@@ -8,6 +8,7 @@ using DigestClient;
 
 using System.Runtime.Remoting.Lifetime;
 using CommonUtils;
+using Ralrilor.Digest.DesktopForms;
 
 using Messages = CommonUtils.UserMessages;
 

@@ -8,6 +8,7 @@ using System.Xml;
 using Ralrilor.Digest.Properties;
 using System.IO;
 using System.Xml.Serialization;
+using Ralrilor.Common;
 
 namespace Ralrilor.Digest
 {

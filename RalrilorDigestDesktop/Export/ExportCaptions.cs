@@ -1,5 +1,5 @@
 using System;
-using Evmenex.Controls;
+using Isv738.Controls;
 
 namespace Ralrilor.Digest
 {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Net;
 using System.Threading;
 using System.Windows.Forms;
-using Evmenex.Controls;
+using Isv738.Controls;
 using Ralrilor.Common;
 
 namespace Ralrilor.Digest

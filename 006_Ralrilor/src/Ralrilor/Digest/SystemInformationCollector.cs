@@ -837,6 +837,8 @@ namespace Ralrilor.Digest
             }
             catch
             {
+                // Where WMI is missing (Mono) the section says so.
+                s.AppendFormat(Environment.NewLine + "[***** {0} *****]" + Environment.NewLine + "No Information Available" + Environment.NewLine, Key);
                 return s.ToString();
             }
         }
