@@ -153,7 +153,7 @@ namespace Ralrilor.Digest
 				// Skips names already added, so files named default or last are not listed twice.
 				if (!_profiles.ContainsKey(name.ToLower()))
 				{
-					var profile = new Template(name, name, file, false);
+					var profile = new Template(name, Path.GetFileNameWithoutExtension(file), file, false);
 					_profiles.Add(name.ToLower(), profile);
 				}
 			}
@@ -163,8 +163,7 @@ namespace Ralrilor.Digest
 		/// </summary>
 		public TextProcessParams LoadTemplate(string name)
 		{
-			// Lookup is lower-cased, but SaveSettingsAsProfile and ContainName use the name as
-			// given, so mixed-case names saved there are not found here.
+			// Names are keyed lower-cased everywhere in the manager, so any case of a name finds it.
 			if (!_profiles.ContainsKey(name.ToLower()))
 				throw new Exception("Profile with name " + name + "is does not exist");
 			Template profile = _profiles[name.ToLower()];
@@ -199,10 +198,10 @@ namespace Ralrilor.Digest
 				string path = System.IO.Path.Combine(Folder, name + Extention);
 				// The profile is registered before the file is written; if writing fails the entry
 				// stays in the list.
-				if (!_profiles.ContainsKey(name))
+				if (!_profiles.ContainsKey(name.ToLower()))
 				{
 					var profile = new Template(name, name, path, false);
-					_profiles.Add(name, profile);
+					_profiles.Add(name.ToLower(), profile);
 				}
 				var sw = new StreamWriter(path);
 				sw.Write(settings.ToXmlString());
@@ -256,7 +255,7 @@ namespace Ralrilor.Digest
 							// or the profile has no Path.
 							File.Move(profile.Path, path);
 							var newProfile = new Template(newName, newName, path, false);
-							profiles.Add(newName, newProfile);
+							profiles.Add(newName.ToLower(), newProfile);
 						}
 						catch
 						{
@@ -275,7 +274,7 @@ namespace Ralrilor.Digest
 		}
 		public bool ContainName(string name)
 		{
-			return _profiles.ContainsKey(name);
+			return _profiles.ContainsKey(name.ToLower());
 		}
 		/// <summary>
 		/// обновляет имеющиеся профили
@@ -301,7 +300,7 @@ namespace Ralrilor.Digest
 		{
 			if (ContainName(name))
 			{
-				return _profiles[name];
+				return _profiles[name.ToLower()];
 			}
 			return null;
 		}

@@ -66,8 +66,10 @@ namespace Ralrilor.Digest.DesktopForms
             _browser.BeforeZoomPressed += browser_BeforeZoomPressed;
 
             _digestSplit = new SplitContainer();
-            _digestSplit.Dock = DockStyle.Fill;
+            _digestSplit.Size = new Size(1000, 600);
             _digestSplit.SplitterDistance = 250;
+            _digestSplit.FixedPanel = FixedPanel.Panel1;
+            _digestSplit.Dock = DockStyle.Fill;
             _digestSplit.Panel1.Controls.Add(_treeView);
             _digestSplit.Panel2.Controls.Add(_browser);
             _digestSplit.Visible = false;
@@ -115,19 +117,21 @@ namespace Ralrilor.Digest.DesktopForms
         }
 
         /// <summary>
-        /// Shows the digest page.
+        /// Shows the digest page, the keyboard in its tree.
         /// </summary>
         public void ShowDigest()
         {
             ShowPage(_digestSplit);
+            _treeView.Focus();
         }
 
         /// <summary>
-        /// Shows the source list page.
+        /// Shows the source list page, the keyboard in the list.
         /// </summary>
         public void ShowSources()
         {
             ShowPage(_sourcesListView);
+            _sourcesListView.Focus();
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace Ralrilor.Digest
         /// The export page of the chosen parts as plain text: one line per paragraph, list item,
         /// heading or table row.
         /// </summary>
-        public static string FormText(TextProcessingResult result, Requisitions parts)
+        private static string FormText(TextProcessingResult result, Requisitions parts)
         {
             string html = ExportToHtmlManager.FormHtml(result, parts);
             html = html.Replace("\r", "").Replace("\n", " ");

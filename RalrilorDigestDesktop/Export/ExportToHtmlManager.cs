@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -35,8 +36,8 @@ namespace Ralrilor.Digest
         public static string SettingsPath { get; set; }
 
         /// <summary>
-        /// The kept parts; all parts when nothing is kept or the file can't be read. Setting it
-        /// writes the file.
+        /// The kept parts (the file holds their number); all parts when nothing is kept or the
+        /// file can't be read. Setting it writes the file.
         /// </summary>
         public static Requisitions KeptParts
         {
@@ -44,8 +45,7 @@ namespace Ralrilor.Digest
             {
                 try
                 {
-                    Requisitions parts = (Requisitions)Enum.Parse(typeof(Requisitions), File.ReadAllText(SettingsPath).Trim()) & AllParts;
-                    return parts == Requisitions.None ? AllParts : parts;
+                    return (Requisitions)int.Parse(File.ReadAllText(SettingsPath).Trim(), CultureInfo.InvariantCulture) & AllParts;
                 }
                 catch (Exception)
                 {
@@ -54,7 +54,7 @@ namespace Ralrilor.Digest
             }
             set
             {
-                File.WriteAllText(SettingsPath, (value & AllParts).ToString());
+                File.WriteAllText(SettingsPath, ((int)(value & AllParts)).ToString(CultureInfo.InvariantCulture));
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using Ralrilor.Digest;
@@ -24,7 +25,18 @@ namespace RemoteSender
             }
             ChannelServices.RegisterChannel(new IpcClientChannel(), false);
             ObjectRemoting remote = (ObjectRemoting)Activator.GetObject(typeof(ObjectRemoting), "ipc://Server/" + args[0]);
-            remote.SendData(File.ReadAllText(args[1]));
+            try
+            {
+                remote.SendData(File.ReadAllText(args[1]));
+            }
+            catch (RemotingException ex)
+            {
+                // The window closes its channel as soon as it has the digest, so the call may end
+                // without an answer.
+                Console.WriteLine("Sent; the window closed its channel: " + ex.Message);
+                return 0;
+            }
+            Console.WriteLine("Sent");
             return 0;
         }
     }

@@ -12,8 +12,7 @@ namespace Isv738.Controls
     /// </summary>
     public class LngFile
     {
-        private readonly Dictionary<string, string> _strings =
-            new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, string> _strings;
 
         private readonly string _id;
 
@@ -22,17 +21,20 @@ namespace Isv738.Controls
         /// </summary>
         public LngFile(string path)
         {
+            _strings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             string section = string.Empty;
             foreach (string rawLine in File.ReadAllLines(path))
             {
-                string line = rawLine.Trim();
-                if (line.Length == 0 || line.StartsWith(";"))
+                // Values keep their trailing spaces (some texts are followed by more text).
+                string line = rawLine.TrimStart();
+                string trimmed = line.TrimEnd();
+                if (trimmed.Length == 0 || trimmed.StartsWith(";"))
                 {
                     continue;
                 }
-                if (line.StartsWith("[") && line.EndsWith("]"))
+                if (trimmed.StartsWith("[") && trimmed.EndsWith("]"))
                 {
-                    section = line.Substring(1, line.Length - 2).Trim();
+                    section = trimmed.Substring(1, trimmed.Length - 2).Trim();
                     continue;
                 }
                 int equals = line.IndexOf('=');
@@ -47,9 +49,15 @@ namespace Isv738.Controls
         /// <summary>
         /// An empty language file with the given id: every string falls back to its default.
         /// </summary>
-        internal LngFile(string id, bool empty)
+        internal static LngFile Empty(string id)
+        {
+            return new LngFile(id, new Dictionary<string, string>());
+        }
+
+        private LngFile(string id, Dictionary<string, string> strings)
         {
             _id = id;
+            _strings = strings;
         }
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace Isv738.Controls
                     return file;
                 }
             }
-            return new LngFile(id, true);
+            return LngFile.Empty(id);
         }
 
         /// <summary>

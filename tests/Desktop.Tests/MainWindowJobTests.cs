@@ -37,7 +37,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M13: "-remote channel" starts a server; a digest sent through ObjectRemoting reaches it.
+        /// M13: "-remote channel" starts a server; a text sent through ObjectRemoting reaches it.
         /// </summary>
         [Fact]
         public void CommandLine_Remote_ReceivesSentText()
@@ -50,7 +50,15 @@ namespace Desktop.Tests
             server.Start();
 
             ObjectRemoting remote = (ObjectRemoting)Activator.GetObject(typeof(ObjectRemoting), "ipc://Server/desktopTests");
-            remote.SendData("<Recap/>");
+            try
+            {
+                remote.SendData("<Recap/>");
+            }
+            catch (System.Runtime.Remoting.RemotingException)
+            {
+                // The server closes its channel once it has the text, so under Mono the call ends
+                // without an answer.
+            }
 
             Assert.Equal("<Recap/>", received);
         }

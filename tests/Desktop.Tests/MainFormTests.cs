@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using DigestClient;
+using Iveonik.Controls;
+using Microsoft.Win32;
+using Ralrilor.Common;
+using Ralrilor.Digest;
+using Ralrilor.Digest.DesktopForms;
+using Xunit;
+
+namespace Desktop.Tests
+{
+    /// <summary>
+    /// The main window's jobs through DesktopMainForm itself (run under xvfb-run): sources, digest,
+    /// save and open, zoom, and what the window keeps between runs.
+    /// </summary>
+    public class MainFormTests
+    {
+        private static readonly string _dataDir = Path.Combine(Path.GetTempPath(), "DesktopTests_data_" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>
+        /// The main window as Program makes it, with its processing dialog over the DigestClient
+        /// processor; the quick help stays off so that nothing waits for a user.
+        /// </summary>
+        private class TestForm : DesktopMainForm
+        {
+            public TestForm(string[] args)
+                : base(args)
+            {
+                _InteractionForm = new GetDigestForm(new DigestProcessorAsync(), Assembly.GetExecutingAssembly());
+            }
+
+            public DigestRibbonPanel Panel
+            {
+                get { return digestRibbonPanel; }
+            }
+        }
+
+        private static TestForm NewForm()
+        {
+            if (IOSync.CurrentDataDirectory == null)
+            {
+                Directory.CreateDirectory(_dataDir);
+                IOSync.CurrentDataDirectory = _dataDir;
+            }
+            if (Product.ActiveProduct == null)
+            {
+                Product.ActiveProduct = new Product(ProductsID.DigestDesktop, Registry.CurrentUser.CreateSubKey(@"Software\DesktopTests"));
+            }
+            SettingsFormManager.Instance.ShowQuickHelpInfo = false;
+            return new TestForm(new string[0]);
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            Type type = target as Type ?? typeof(DesktopMainForm);
+            MethodInfo info = type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+            return info.Invoke(target is Type ? null : target, args);
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)typeof(DesktopMainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        private static string WriteSource(string name, string text)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "DesktopTests_src");
+            Directory.CreateDirectory(dir);
+            string path = Path.Combine(dir, name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        private static TextProcessingResult MakeDigest(IEnumerable<BaseSourceItem> sources)
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            GetDigestForm dialog = new GetDigestForm(new DigestProcessorAsync(), Assembly.GetExecutingAssembly());
+            Assert.Equal(DialogResult.OK, dialog.ShowDialog(null, sources, new TextProcessParams()));
+            return dialog.TextProcessingResult;
+        }
+
+        /// <summary>
+        /// M1: Open sources replaces the list and enables making a digest; Append adds to it.
+        /// </summary>
+        [Fact]
+        public void OpenAndAppendSources_FillTheSourceList()
+        {
+            using (TestForm form = NewForm())
+            {
+                Call(form, "OpenSources", new List<string> { WriteSource("a.txt", "One."), WriteSource("b.txt", "Two.") });
+                Call(form, "LoadFiles", new List<string> { WriteSource("c.txt", "Three.") });
+
+                Assert.Equal(3, form.Panel.Files.Count);
+                Assert.True(Field<ButtonItem>(form, "makeDigestQuickStart").Enabled);
+            }
+        }
+
+        /// <summary>
+        /// M2: the processing dialog makes a digest of a file and a clipboard text, one document each.
+        /// </summary>
+        [Fact]
+        public void ProcessingDialog_MakesDigestOfFileAndClipboardText()
+        {
+            string file = WriteSource("solar.txt", "Solar power grows fast. Solar panels are cheap. The sun shines on solar panels.");
+
+            TextProcessingResult result = MakeDigest(new BaseSourceItem[]
+            {
+                new FileItem(file), new ClipboardItem("Wind power is clean. Wind turbines are tall.")
+            });
+
+            Assert.Equal(2, result.Documents.Count);
+        }
+
+        /// <summary>
+        /// M4: a saved digest opens again in the window with its documents.
+        /// </summary>
+        [Fact]
+        public void SavedDigest_OpensInTheWindow()
+        {
+            TextProcessingResult digest = MakeDigest(new BaseSourceItem[] { new ClipboardItem("Rain falls. Rain makes rivers. Rivers reach the sea.") });
+            string path = Path.Combine(Path.GetTempPath(), "DesktopTests_" + Guid.NewGuid().ToString("N") + ".digest");
+            Call(typeof(DesktopMainForm), "SaveDigest", digest, path);
+
+            using (TestForm form = NewForm())
+            {
+                Call(form, "LoadDigestFile", path);
+
+                Assert.Equal(digest.Documents[0].Name, form.Panel.TextProcessingResult.Documents[0].Name);
+                Assert.False(Field<ButtonItem>(form, "makeDigestQuickStart").Enabled);
+            }
+        }
+
+        /// <summary>
+        /// M10: a browser zoom key moves the zoom slider instead, and the slider sets the view's text
+        /// size.
+        /// </summary>
+        [Fact]
+        public void ZoomKey_MovesSliderAndFontSize()
+        {
+            using (TestForm form = NewForm())
+            {
+                SliderItem slider = Field<SliderItem>(form, "zoomSlider");
+                slider.Value = 2;
+                WebbrowserIS.BeforeZoomPressedCancelEventArgs args =
+                    new WebbrowserIS.BeforeZoomPressedCancelEventArgs(WebbrowserIS.ZoomDirection.In);
+
+                Call(form, "digestRibbonPanel1_BeforeZoomPressed", form.Panel, args);
+
+                Assert.True(args.Cancel);
+                Assert.Equal(3, slider.Value);
+                Assert.Equal(3, form.Panel.FontSize);
+            }
+        }
+
+        /// <summary>
+        /// M14: closing keeps the zoom and the recent files; the next window reads them back.
+        /// </summary>
+        [Fact]
+        public void Close_SavesSettingsThatNextStartRestores()
+        {
+            string source = WriteSource("kept.txt", "Kept.");
+            using (TestForm form = NewForm())
+            {
+                Call(form, "LoadFiles", new List<string> { source });
+                Field<SliderItem>(form, "zoomSlider").Value = 4;
+                Call(form, "DesktopMainForm_FormClosed", form, new FormClosedEventArgs(CloseReason.UserClosing));
+            }
+
+            using (TestForm form = NewForm())
+            {
+                Call(form, "DesktopMainForm_Load", form, EventArgs.Empty);
+
+                Assert.Equal(4, Field<SliderItem>(form, "zoomSlider").Value);
+                Assert.Equal(source, Field<Stack<string>>(form, "_recentFiles").Peek());
+            }
+        }
+    }
+}
