@@ -4,9 +4,9 @@ using System.Diagnostics;
 namespace Iveonik.Licensing
 {
     /// <summary>
-    /// Opens a URL with the desktop's default program.
+    /// Opens a URL or file with the desktop's default program.
     /// </summary>
-    internal static class DesktopOpener
+    public static class DesktopOpener
     {
         /// <summary>
         /// Opens the URL through the shell; where the shell has no handler for it (Mono hands

@@ -1308,22 +1308,7 @@ namespace Ralrilor.Digest
         {
             try
             {
-                System.Diagnostics.Process.Start("http://www.homesite.example");
-            }
-            catch (System.ComponentModel.Win32Exception)
-            {
-                // Mono hands no URL to the desktop opener, so the opener is called directly. Its
-                // failure is ignored as well.
-                System.Diagnostics.ProcessStartInfo opener =
-                    new System.Diagnostics.ProcessStartInfo("xdg-open", "\"http://www.homesite.example\"");
-                opener.UseShellExecute = false;
-                try
-                {
-                    System.Diagnostics.Process.Start(opener);
-                }
-                catch
-                {
-                }
+                DesktopOpener.Open("http://www.homesite.example");
             }
             catch
             {

@@ -45,17 +45,7 @@ namespace Ralrilor.Digest
 				{
 					throw new FileNotFoundException(path);
 				}
-				try
-				{
-					Process.Start(path);
-				}
-				catch (System.ComponentModel.Win32Exception)
-				{
-					// Mono hands no file to the desktop opener, so the opener is called directly.
-					ProcessStartInfo opener = new ProcessStartInfo("xdg-open", "\"" + path + "\"");
-					opener.UseShellExecute = false;
-					Process.Start(opener);
-				}
+				Iveonik.Licensing.DesktopOpener.Open(path);
 			}
 			catch (IOException)
 			{
