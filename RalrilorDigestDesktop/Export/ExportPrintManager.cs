@@ -101,8 +101,16 @@ namespace Ralrilor.Digest
                 string rest = text.Substring(position);
                 int chars;
                 int lines;
-                e.Graphics.MeasureString(rest, font, e.MarginBounds.Size, StringFormat.GenericDefault, out chars, out lines);
-                e.Graphics.DrawString(rest.Substring(0, chars), font, Brushes.Black, e.MarginBounds, StringFormat.GenericDefault);
+                RectangleF bounds = e.MarginBounds;
+                // Mono's printer graphics draws hundredths of an inch (the default unit) as points, so
+                // the lines ran off the paper; a printer lays out in points (preview pages are right).
+                if (!((PrintDocument)sender).PrintController.IsPreview)
+                {
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
+                    bounds = new RectangleF(bounds.X * 0.72f, bounds.Y * 0.72f, bounds.Width * 0.72f, bounds.Height * 0.72f);
+                }
+                e.Graphics.MeasureString(rest, font, bounds.Size, StringFormat.GenericDefault, out chars, out lines);
+                e.Graphics.DrawString(rest.Substring(0, chars), font, Brushes.Black, bounds, StringFormat.GenericDefault);
                 position += chars;
                 // A page that takes nothing would repeat forever, so printing stops there.
                 e.HasMorePages = chars > 0 && position < text.Length;
