@@ -84,13 +84,3 @@ namespace CommonUtils
         }
     }
 }
-
-namespace Ralrilor.Digest
-{
-    /// <summary>
-    /// The same message texts under the short name the main program's own namespace uses.
-    /// </summary>
-    public class UserMessages : CommonUtils.UserMessages
-    {
-    }
-}
