@@ -9,9 +9,9 @@ namespace Ralrilor.Digest
     [Serializable]
     public class WeightedWordItem
     {
-        private string _word = "";
-        private CultureInfo _language = InvariantCultureInfo.Instance;
-        private double _weight = 1;
+        private readonly string _word;
+        private readonly CultureInfo _language;
+        private readonly double _weight = 1;
 
         /// <summary>
         /// The word itself.
@@ -19,7 +19,6 @@ namespace Ralrilor.Digest
         public string Word
         {
             get { return _word; }
-            set { _word = value; }
         }
 
         /// <summary>
@@ -29,7 +28,6 @@ namespace Ralrilor.Digest
         public CultureInfo Language
         {
             get { return _language; }
-            set { _language = value; }
         }
 
         /// <summary>
@@ -39,14 +37,6 @@ namespace Ralrilor.Digest
         public double Weight
         {
             get { return _weight; }
-            set { _weight = value; }
-        }
-
-        /// <summary>
-        /// An empty word in the neutral language with weight 1.
-        /// </summary>
-        public WeightedWordItem()
-        {
         }
 
         /// <summary>

@@ -93,17 +93,17 @@ namespace Ralrilor.Digest
                 return HtmlFormer.Page(_title, sb.ToString());
             }
             sb.Append("<table>");
-            Row(sb, _requisitions, RequisitionsText(param.Requisitions));
-            Row(sb, _digestSize, param.DigestSizeMode == DigestSizeMode.Relative
+            HtmlFormer.Row(sb, _requisitions, RequisitionsText(param.Requisitions));
+            HtmlFormer.Row(sb, _digestSize, param.DigestSizeMode == DigestSizeMode.Relative
                 ? param.RelativeDigestSize + " " + _percent
                 : param.AbsoluteDigestSize + " " + _sentences);
-            Row(sb, _keywordsCount, param.AutoKeywordsCount ? _auto : param.KeywordsCount.ToString());
-            Row(sb, _setExpressions, YesNo(param.DetectSetExpressions));
-            Row(sb, _dosFormatting, YesNo(param.PreprocessDosFormatting));
-            Row(sb, _unicodeNormalization, YesNo(param.PreprocessUnicodeNormalize));
-            Row(sb, _ocr, param.Ocr.ToString());
-            Row(sb, _myKeywords, string.Join(", ", param.LocalKeywords));
-            Row(sb, _myStopWords, string.Join(", ", param.LocalStopWords));
+            HtmlFormer.Row(sb, _keywordsCount, param.AutoKeywordsCount ? _auto : param.KeywordsCount.ToString());
+            HtmlFormer.Row(sb, _setExpressions, YesNo(param.DetectSetExpressions));
+            HtmlFormer.Row(sb, _dosFormatting, YesNo(param.PreprocessDosFormatting));
+            HtmlFormer.Row(sb, _unicodeNormalization, YesNo(param.PreprocessUnicodeNormalize));
+            HtmlFormer.Row(sb, _ocr, param.Ocr.ToString());
+            HtmlFormer.Row(sb, _myKeywords, string.Join(", ", param.LocalKeywords));
+            HtmlFormer.Row(sb, _myStopWords, string.Join(", ", param.LocalStopWords));
             sb.Append("</table>");
             return HtmlFormer.Page(_title, sb.ToString());
         }
@@ -136,11 +136,6 @@ namespace Ralrilor.Digest
         private static string YesNo(bool value)
         {
             return value ? _yes : _no;
-        }
-
-        private static void Row(StringBuilder sb, string caption, string value)
-        {
-            sb.Append("<tr><td>").Append(HtmlFormer.Encode(caption)).Append("</td><td>").Append(HtmlFormer.Encode(value)).Append("</td></tr>");
         }
     }
 }

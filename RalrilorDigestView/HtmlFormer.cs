@@ -54,6 +54,14 @@ namespace Ralrilor.Digest.View
         }
 
         /// <summary>
+        /// Appends a table row of a caption and its value, both made safe for HTML.
+        /// </summary>
+        public static void Row(StringBuilder sb, string caption, string value)
+        {
+            sb.Append("<tr><td>").Append(Encode(caption)).Append("</td><td>").Append(Encode(value)).Append("</td></tr>");
+        }
+
+        /// <summary>
         /// A document's name, or "Document N" when it has none.
         /// </summary>
         public static string DocumentName(Document document, string docId)

@@ -3,33 +3,15 @@ using System.Text;
 namespace Ralrilor.Digest.View
 {
     /// <summary>
-    /// General information on a result: how many documents, with links to the list of sources
-    /// and to the processing settings.
+    /// General information on a result; the browser shows it as the list of sources.
     /// </summary>
-    public class RootView : IView
+    public class RootView : SourceListView
     {
-        private readonly TextProcessingResult _result;
-
         /// <summary>
         /// The page of the given result.
         /// </summary>
-        public RootView(TextProcessingResult result)
+        public RootView(TextProcessingResult result) : base(result)
         {
-            _result = result;
-        }
-
-        /// <summary>
-        /// The page as an HTML document.
-        /// </summary>
-        public string ContentAsHtmlString
-        {
-            get
-            {
-                string body = "<p>Documents: " + _result.Documents.Count + "</p><p>"
-                    + HtmlFormer.Link(DigestUriFormer.FormRootView(), "Sources") + " | "
-                    + HtmlFormer.Link(DigestUriFormer.FormQueryView(), "Processing settings") + "</p>";
-                return HtmlFormer.Page("General Information", body);
-            }
         }
     }
 
@@ -163,16 +145,16 @@ namespace Ralrilor.Digest.View
                 SourceInfo info = _document.SourceInfo;
                 StringBuilder sb = new StringBuilder(HtmlFormer.DocumentMenu(_document, _docId));
                 sb.Append("<table>");
-                Row(sb, "File", info.FileName);
-                Row(sb, "Type", info.TypeID);
-                Row(sb, "Converter", info.Converter);
-                Row(sb, "OCR", info.OCR ? "Yes" : "No");
-                Row(sb, "Pages", info.Pages.ToString());
-                Row(sb, "Symbols", info.Symbols.ToString());
-                Row(sb, "Size", info.Size.ToString());
-                Row(sb, "Language", _document.MostPopularLanguageID);
-                Row(sb, "Paragraphs", _document.Paragraphs.Count.ToString());
-                Row(sb, "Sentences", _document.Sentences.Count.ToString());
+                HtmlFormer.Row(sb, "File", info.FileName);
+                HtmlFormer.Row(sb, "Type", info.TypeID);
+                HtmlFormer.Row(sb, "Converter", info.Converter);
+                HtmlFormer.Row(sb, "OCR", info.OCR ? "Yes" : "No");
+                HtmlFormer.Row(sb, "Pages", info.Pages.ToString());
+                HtmlFormer.Row(sb, "Symbols", info.Symbols.ToString());
+                HtmlFormer.Row(sb, "Size", info.Size.ToString());
+                HtmlFormer.Row(sb, "Language", _document.MostPopularLanguageID);
+                HtmlFormer.Row(sb, "Paragraphs", _document.Paragraphs.Count.ToString());
+                HtmlFormer.Row(sb, "Sentences", _document.Sentences.Count.ToString());
                 sb.Append("</table>");
                 foreach (LogMessage error in _document.Errors)
                 {
@@ -184,11 +166,6 @@ namespace Ralrilor.Digest.View
                 }
                 return HtmlFormer.Page("Common information", sb.ToString());
             }
-        }
-
-        private static void Row(StringBuilder sb, string caption, string value)
-        {
-            sb.Append("<tr><td>").Append(HtmlFormer.Encode(caption)).Append("</td><td>").Append(HtmlFormer.Encode(value)).Append("</td></tr>");
         }
     }
 

@@ -13,7 +13,7 @@ namespace Ralrilor.Digest
         /// <summary>
         /// The language file section the captions are read from.
         /// </summary>
-        public static readonly string Section = "ExportCaptions";
+        private const string Section = "ExportCaptions";
 
         /// <summary>Title of the exported page and of the printed document.</summary>
         public static string Title = "Digest";

@@ -21,7 +21,7 @@ namespace Ralrilor.Digest
         private const int MapiUserAbort = 1;
 
         // The composer command used where there is no MAPI.
-        private const string _mailCommand = "xdg-email";
+        private const string MailCommand = "xdg-email";
 
         /// <summary>
         /// Opens a new message with the file attached. A mail program that can't be reached or
@@ -44,7 +44,7 @@ namespace Ralrilor.Digest
                     int exitCode = SendByCommand(path);
                     if (exitCode != 0)
                     {
-                        ShowError(_mailCommand + " exit code " + exitCode);
+                        ShowError(MailCommand + " exit code " + exitCode);
                     }
                 }
             }
@@ -82,7 +82,7 @@ namespace Ralrilor.Digest
         /// </summary>
         private static int SendByCommand(string path)
         {
-            ProcessStartInfo info = new ProcessStartInfo(_mailCommand,
+            ProcessStartInfo info = new ProcessStartInfo(MailCommand,
                 string.Format("--subject \"{0}\" --attach \"{1}\"", ExportCaptions.MailSubject.Replace("\"", ""), path));
             info.UseShellExecute = false;
             using (Process process = Process.Start(info))

@@ -51,15 +51,6 @@ namespace DigestClient
     public class DigestQuery
     {
         private readonly XmlDocument _document = new XmlDocument();
-        private readonly DigestQueryType _type;
-
-        /// <summary>
-        /// The kind of the query.
-        /// </summary>
-        public DigestQueryType Type
-        {
-            get { return _type; }
-        }
 
         /// <summary>
         /// The element the processing parameters are written into.
@@ -74,7 +65,6 @@ namespace DigestClient
         /// </summary>
         public DigestQuery(DigestQueryType type)
         {
-            _type = type;
             _document.LoadXml("<Query Type=\"" + type + "\"><DQ /></Query>");
         }
 
