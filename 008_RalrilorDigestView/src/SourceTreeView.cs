@@ -56,7 +56,7 @@ namespace Ralrilor.Digest.View
 
         public void NavigateElement(string digestUrl)
         {
-
+            CheckAllNodes(digestUrl, Nodes);
         }
 
         /// <summary>

@@ -97,6 +97,25 @@ namespace View.Tests
         }
 
         [Fact]
+        public void NavigateElement_SelectsTheLinkedDocumentOnly()
+        {
+            TextProcessingResult result = new TextProcessingResult(
+                "<Recap MinVer=\"1\" MaxVer=\"1\"><Documents><Document Name=\"a.txt\"><Source>One.</Source></Document>"
+                + "<Document Name=\"b.txt\"><Source>Two.</Source></Document></Documents></Recap>");
+            using (SourceTreeView tree = new SourceTreeView())
+            {
+                tree.CreateControl();
+                tree.FormTree(result);
+
+                tree.NavigateElement("Document'2'Element''Value''");
+                Assert.Equal("b.txt", tree.SelectedNode.Text);
+
+                tree.NavigateElement("Document'2'Element'Keyword'Value''");
+                Assert.Equal("b.txt", tree.SelectedNode.Text);
+            }
+        }
+
+        [Fact]
         public void KeywordLink_ShowsSourceMarkedAtAnchor()
         {
             using (DigestWebBrowserIS browser = NewBrowser(new TextProcessingResult(ResultXml)))
