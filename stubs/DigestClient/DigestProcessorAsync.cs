@@ -12,8 +12,9 @@ namespace DigestClient
     /// <summary>
     /// Makes digests on a worker thread. Its events are raised on the thread that called
     /// BeginProcessText (through its SynchronizationContext; without one, on the worker thread); on a
-    /// Windows Forms thread the end event waits until a modal dialog is shown, so the dialog that
-    /// started the processing is the one that the end closes.
+    /// Windows Forms thread the end event waits until the dialog that started the processing is the
+    /// topmost modal form (one more than were shown at the start), so that dialog is the one that the
+    /// end closes; a message box over it holds the end until it is closed.
     /// </summary>
     public class DigestProcessorAsync : IDigestProcessorAsync
     {
@@ -26,17 +27,20 @@ namespace DigestClient
         private const int EndRetries = 100;
 
         /// <summary>
-        /// One processing run: its id, its abort flag, and whether its end has been raised.
+        /// One processing run: its id, the modal forms shown at its start, its abort flag, and
+        /// whether its end has been raised.
         /// </summary>
         private class Request
         {
             public readonly string ID;
+            public readonly int ModalForms;
             public volatile bool Abort;
             public int Ended;
 
-            public Request(string id)
+            public Request(string id, int modalForms)
             {
                 ID = id;
+                ModalForms = modalForms;
             }
         }
 
@@ -67,7 +71,7 @@ namespace DigestClient
         /// </summary>
         public void BeginProcessText(string requestID, List<TextSegment> segments, TextProcessParams textProcessParams)
         {
-            Request request = new Request(requestID);
+            Request request = new Request(requestID, ModalFormsShown());
             _current = request;
             SynchronizationContext context = SynchronizationContext.Current;
             List<TextSegment> copy = new List<TextSegment>(segments);
@@ -145,7 +149,9 @@ namespace DigestClient
 
         private void EndWhenDialogShown(Request request, SynchronizationContext context, TextProcessingResult result, int tries)
         {
-            if (context is WindowsFormsSynchronizationContext && tries < EndRetries && !ModalFormShown())
+            int shown = ModalFormsShown();
+            if (context is WindowsFormsSynchronizationContext
+                && (shown > request.ModalForms + 1 || tries < EndRetries && shown <= request.ModalForms))
             {
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
                 timer.Interval = EndRetryInterval;
@@ -166,14 +172,15 @@ namespace DigestClient
                 handler(this, new DigestProgressArgs(request.ID, 1f, "Done"));
         }
 
-        private static bool ModalFormShown()
+        private static int ModalFormsShown()
         {
+            int shown = 0;
             foreach (Form form in Application.OpenForms)
             {
                 if (form.Modal && form.Visible)
-                    return true;
+                    shown++;
             }
-            return false;
+            return shown;
         }
 
         private static void Post(SynchronizationContext context, SendOrPostCallback callback)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -115,6 +116,76 @@ namespace Desktop.Tests
             });
 
             Assert.Equal(2, result.Documents.Count);
+        }
+
+        /// <summary>
+        /// M2: Cancel in the processing dialog; the cancelled run ends while its message is still
+        /// open, and after OK the dialog closes.
+        /// </summary>
+        [Fact]
+        public void CancelledRun_EndingUnderItsMessage_ClosesDialogAfterOk()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            GetDigestForm dialog = new GetDigestForm(new DigestProcessorAsync(), Assembly.GetExecutingAssembly());
+            List<BaseSourceItem> sources = new List<BaseSourceItem>();
+            for (int i = 0; i < 40; i++)
+            {
+                sources.Add(new ClipboardItem(new StringBuilder().Insert(0, "Solar panels turn the light of the sun into power. ", 2000).ToString()));
+            }
+            Form message = null;
+            bool closedByTest = false;
+            int step = 0;
+            DateTime since = DateTime.Now;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                double seconds = (DateTime.Now - since).TotalSeconds;
+                if (step == 0 && dialog.Visible)
+                {
+                    step = 1;
+                    dialog.BeginInvoke((MethodInvoker)(() => ((Button)dialog.Controls["button1"]).PerformClick()));
+                }
+                else if (step == 1)
+                {
+                    foreach (Form form in Application.OpenForms)
+                    {
+                        if (form != dialog && form.Visible)
+                        {
+                            message = form;
+                            step = 2;
+                            since = DateTime.Now;
+                        }
+                    }
+                }
+                else if (step == 2 && seconds > 2)
+                {
+                    // The cancelled run has ended meanwhile; OK is pressed now.
+                    foreach (Control control in message.Controls)
+                    {
+                        if (control is Button && control.Text == "OK")
+                        {
+                            ((Button)control).PerformClick();
+                        }
+                    }
+                    step = 3;
+                    since = DateTime.Now;
+                }
+                else if (step == 3 && seconds > 5)
+                {
+                    // A dialog left open is closed here, so that the test fails instead of hanging.
+                    closedByTest = true;
+                    message.Close();
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+
+            dialog.ShowDialog(null, sources, new TextProcessParams());
+            timer.Stop();
+
+            Assert.NotNull(message);
+            Assert.False(closedByTest);
+            Assert.False(dialog.Visible);
         }
 
         /// <summary>
