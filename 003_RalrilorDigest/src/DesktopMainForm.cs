@@ -133,8 +133,8 @@ namespace Ralrilor.Digest
         {
             InitializeComponent();
             // The designer also builds this form, and it has no data directory, language files or
-            // licensing, so setup stops here.
-            if (DesignMode)
+            // licensing, so setup stops here. DesignMode is not yet set in a constructor.
+            if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
             {
                 return;
             }
@@ -615,12 +615,14 @@ namespace Ralrilor.Digest
 
         private void ProcessCommandLine(string[] args)
         {
-            // A first argument that names an existing digest file is opened as a digest. Other
-            // arguments are treated as a source list, which may also start a remoting server.
+            // A first argument that names an existing digest file is opened as a digest, any other
+            // existing file as a source. Other arguments are treated as a source list, which may
+            // also start a remoting server.
             if (args != null && args.Length > 0 && System.IO.File.Exists(args[0]))
             {
                 if (TryLoadDigest(args[0]))
                     return;
+                OpenSource(args[0]);
             }
             else
             {
@@ -712,8 +714,8 @@ namespace Ralrilor.Digest
 
         private DialogResult TrySaveDigest()
         {
-            // Save errors are reported but not rethrown, so the return value reflects only the
-            // dialog choice, not whether the write worked.
+            // Save errors are reported but not rethrown; a failed write returns Cancel, the same as
+            // a cancelled dialog, so the digest still counts as unsaved.
             DialogResult result = saveDigestFileDialog.ShowDialog();
             if (result == DialogResult.OK)
             {
@@ -724,6 +726,7 @@ namespace Ralrilor.Digest
                 catch
                 {
                     MessageBoxEx.Show(UserMessages.CannotSaveDigest);
+                    result = DialogResult.Cancel;
                 }
 
             }
@@ -1407,12 +1410,12 @@ namespace Ralrilor.Digest
                     _galleryProfileSync.Update();
                 }
                 // Marks the digest as unsaved so that closing prompts. A cancelled dialog clears
-                // the state instead.
+                // the state instead, unless a digest is still shown.
                 _digestState = DigestState.DigestGenerated;
 
                 ShowDigest(_InteractionForm.TextProcessingResult);
             }
-            else
+            else if (digestRibbonPanel.TextProcessingResult == null)
             {
                 _digestState = DigestState.NoDigest;
             }

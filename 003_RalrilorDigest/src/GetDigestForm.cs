@@ -148,8 +148,8 @@ namespace Ralrilor.Digest
         public DialogResult ShowDialog(IWin32Window owner, List<TextSegment> segments, TextProcessParams textProcessingParams)
         {
 
-            // When the size check fails, nothing is sent and no window is shown, yet the caller
-            // still receives OK.
+            // When the size check fails, nothing is sent and no window is shown, and the caller
+            // receives Cancel.
             if (CheckCorrectSize(textProcessingParams, segments))
             {
 
@@ -157,8 +157,9 @@ namespace Ralrilor.Digest
                 // the end event closes the form.
                 DigestProcessorAsync.BeginProcessText("", segments, textProcessingParams);
                 base.ShowDialog(owner);
+                return DialogResult.OK;
             }
-            return DialogResult.OK;
+            return DialogResult.Cancel;
         }
 
         protected virtual bool CheckCorrectSize(TextProcessParams textProcessingParams, List<TextSegment> segments)

@@ -139,6 +139,7 @@ namespace Ralrilor.Digest
 			{
 				// The default profile is always listed, with no Path when its file is absent, so
 				// LoadTemplate returns built-in defaults.
+				Default.Path = null;
 				_profiles.Add(Default.Name, Default);
 			}
 			// профиль последний выбранный необязателен
@@ -203,9 +204,10 @@ namespace Ralrilor.Digest
 					var profile = new Template(name, name, path, false);
 					_profiles.Add(name.ToLower(), profile);
 				}
-				var sw = new StreamWriter(path);
-				sw.Write(settings.ToXmlString());
-				sw.Close();
+				using (var sw = new StreamWriter(path))
+				{
+					sw.Write(settings.ToXmlString());
+				}
 				return true;
 			}
 			catch

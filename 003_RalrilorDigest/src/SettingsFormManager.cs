@@ -239,17 +239,17 @@ namespace Ralrilor.Digest
             /// <param name="window"></param>
             public void SynchronizeWindow(Form window)
             {
-                // Keeps the first form bound to this entry. A later form with the same name gets
-                // the geometry applied, but its events still update the first form's values.
-                if (_userWindow == null)
+                // Binds the entry to the latest form with this name; the handlers leave the form
+                // bound before, so each resize is recorded and saved once, from the form resized.
+                if (_userWindow != null)
                 {
-                    _userWindow = window; 
+                    _userWindow.ResizeBegin -= Form_ResizeBegin;
+                    _userWindow.ResizeEnd -= Form_ResizeEnd;
                 }
+                _userWindow = window;
 
                 ApplySettingsToWindow(window);
 
-                // Each call adds another pair of handlers, so calling AddForm repeatedly for the
-                // same live form saves several times per resize.
                 _userWindow.ResizeBegin += new EventHandler (Form_ResizeBegin);
                 _userWindow.ResizeEnd += new EventHandler(Form_ResizeEnd);             
             }

@@ -159,11 +159,13 @@ namespace Ralrilor.Digest
             CreateNewXmlElement(doc, root, _elementTimeoutName, _Timeout.ToString());
 
             XmlElement extRoot = CreateNewXmlElement(doc, root, _elementExtRootName, "");
-            // A null Extensions list throws here, although Erase treats null as "all extensions";
-            // an empty list writes an empty Extensions element.
-            foreach (string ext in Extensions)
+            // A null or empty list, "all extensions" for Erase, writes an empty Extensions element.
+            if (Extensions != null)
             {
-                CreateNewXmlElement(doc, extRoot, _elementExtName, ext);
+                foreach (string ext in Extensions)
+                {
+                    CreateNewXmlElement(doc, extRoot, _elementExtName, ext);
+                }
             }
 
             using (StreamWriter sw = new StreamWriter(filePath)) 

@@ -130,6 +130,14 @@ namespace Ralrilor.Digest
             if (queryParams != null)
                 requisition = queryParams.Requisitions;
 
+            FillXmlElement(root, requisition);
+        }
+
+        /// <summary>
+        /// Writes the result into the node, its documents with the given requisitions only.
+        /// </summary>
+        private void FillXmlElement(XmlElement root, Requisitions requisition)
+        {
             // Записываем основные параметры и информацию о документах
             FillAdditionalInfo(root);
 
@@ -290,7 +298,10 @@ namespace Ralrilor.Digest
         {
             using (MemoryStream s = new MemoryStream())
             {
-                this.ToXMLDocument().Save(s);
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml("<" + NameElementRoot + " />");
+                this.FillXmlElement(doc.DocumentElement, requisitions);
+                doc.Save(s);
                 return s.ToArray();
             }
         }

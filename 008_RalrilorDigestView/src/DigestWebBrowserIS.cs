@@ -198,7 +198,7 @@ namespace Ralrilor.Digest.View
                 if (docId.Equals(DigestUriFormer.macroRootView, StringComparison.OrdinalIgnoreCase))
                 {
                     RootView rView = new RootView(_result);
-                    ShowHtml(new SourceListView(_result));
+                    ShowHtml(rView);
                 }
                 // A macro name that is not a document position makes GetDocument return null, so
                 // this branch is skipped for the query and root views.

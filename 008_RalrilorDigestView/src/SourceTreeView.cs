@@ -142,7 +142,9 @@ namespace Ralrilor.Digest.View
         {
             if (ShowLines && treeImageList != null && e.Node.ImageKey == icoNameEmpty)
             {
-                this.Invalidate(e.Node.Bounds);
+                // The connector lies left of the node, where the icon would be.
+                Rectangle bounds = e.Node.Bounds;
+                this.Invalidate(Rectangle.FromLTRB(bounds.Left - 3 - treeImageList.ImageSize.Width, bounds.Top, bounds.Right, bounds.Bottom));
             }
 
         }
@@ -206,6 +208,7 @@ namespace Ralrilor.Digest.View
             {
                 BorderStyle = BorderStyle.None;
                 Nodes.Clear();
+                treeImageList.Images.Clear();
 
                 List<string> DocAndUrl = new List<string>();
                 int i = 0;
@@ -241,14 +244,15 @@ namespace Ralrilor.Digest.View
         }
 
         /// <summary>
-        /// Each node gets its own new image keyed by the current image count, so keys stay unique
-        /// but the list grows by one image per node on every rebuild.
+        /// Each node gets its own new image keyed by the current image count, so keys stay unique;
+        /// FormTree empties the list before each rebuild. The list keeps a copy of the icon.
         /// </summary>
         private void GetAndSetImageToNode(TreeNode node)
         {
             Icon icon = Etier.IconHelper.IconReader.GetFileIcon(node.Text, Etier.IconHelper.IconReader.IconSize.Small, false);
             string keyImage = treeImageList.Images.Count.ToString();
             treeImageList.Images.Add(keyImage, icon);
+            icon.Dispose();
             node.ImageKey = keyImage;
             node.SelectedImageKey = keyImage;
         }
@@ -395,9 +399,9 @@ namespace Ralrilor.Digest.View
                 List<string> cutFiles = new List<string>();
                 foreach (string file in files)
                 {
-                    // A prefix test: an archive named "doc" also claims entries starting with
-                    // "docs\\", and the cut then drops one character too few or too many.
-                    if (file.IndexOf(archive) == 0)
+                    // The folder name with its backslash, so an archive named "doc" leaves the
+                    // entries of "docs\\" to their own archive.
+                    if (file.IndexOf(archive + "\\") == 0)
                     {
                         archiveFiles.Add(file.Substring(archive.Length + 1));
                         cutFiles.Add(file);

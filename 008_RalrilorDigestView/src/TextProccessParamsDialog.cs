@@ -43,6 +43,7 @@ namespace Ralrilor.Digest.View
             if (disposing && (components != null))
             {
                 components.Dispose();
+                dialogForm.Dispose();
             }
             base.Dispose(disposing);
         }

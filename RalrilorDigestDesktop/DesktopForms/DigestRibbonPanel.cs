@@ -145,11 +145,11 @@ namespace Ralrilor.Digest.DesktopForms
         }
 
         /// <summary>
-        /// Drops the digest shown, before a new one is made.
+        /// Empties the document tree before a new digest is made; the digest itself stays, to be
+        /// saved, until a new one is shown.
         /// </summary>
         public void ClearResources()
         {
-            _result = null;
             _treeView.Nodes.Clear();
         }
 

@@ -69,6 +69,45 @@ namespace Desktop.Tests
             return (T)typeof(DesktopMainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
+        /// <summary>
+        /// Presses the named buttons, one on each dialog or message that opens, in order.
+        /// </summary>
+        private static System.Windows.Forms.Timer PressOnOpeningForms(params string[] buttons)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+            List<Form> done = new List<Form>();
+            int next = 0;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    Button button = next < buttons.Length && form.Visible && !done.Contains(form) ? FindButton(form, buttons[next]) : null;
+                    if (button != null)
+                    {
+                        done.Add(form);
+                        next++;
+                        form.BeginInvoke((MethodInvoker)button.PerformClick);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static Button FindButton(Control parent, string text)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                Button button = control as Button ?? FindButton(control, text);
+                if (button != null && button.Text.Replace("&", "") == text)
+                {
+                    return button;
+                }
+            }
+            return null;
+        }
+
         private static string WriteSource(string name, string text)
         {
             string dir = Path.Combine(Path.GetTempPath(), "DesktopTests_src");
@@ -189,6 +228,48 @@ namespace Desktop.Tests
         }
 
         /// <summary>
+        /// M2: a query over the size limit is not sent; after its message the dialog answers Cancel.
+        /// </summary>
+        [Fact]
+        public void ProcessingDialog_QueryOverSizeLimit_IsCancelled()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            GetDigestForm dialog = new GetDigestForm(new DigestProcessorAsync(), Assembly.GetExecutingAssembly());
+            string text = new string('a', DigestProcessorAsync.MaxQuerySize + 1);
+            System.Windows.Forms.Timer timer = PressOnOpeningForms("OK");
+
+            DialogResult result = dialog.ShowDialog(null, new BaseSourceItem[] { new ClipboardItem(text) }, new TextProcessParams());
+            timer.Stop();
+
+            Assert.Equal(DialogResult.Cancel, result);
+        }
+
+        /// <summary>
+        /// M2: a run stopped with Abort at a missing source keeps the digest made before, still
+        /// unsaved.
+        /// </summary>
+        [Fact]
+        public void AbortedRun_KeepsTheUnsavedDigest()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using (TestForm form = NewForm())
+            {
+                form.Panel.Files.Add(new FileItem(WriteSource("first.txt", "Tides rise twice a day. The moon pulls the tides.")));
+                Call(form, "getDigestCommand_Executed", form, EventArgs.Empty);
+                TextProcessingResult digest = form.Panel.TextProcessingResult;
+                form.Panel.Files.Add(new FileItem(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt")));
+                System.Windows.Forms.Timer timer = PressOnOpeningForms("Abort");
+
+                Call(form, "getDigestCommand_Executed", form, EventArgs.Empty);
+                timer.Stop();
+
+                Assert.NotNull(digest);
+                Assert.Same(digest, form.Panel.TextProcessingResult);
+                Assert.Equal("DigestGenerated", Field<object>(form, "_digestState").ToString());
+            }
+        }
+
+        /// <summary>
         /// M4: a saved digest opens again in the window with its documents.
         /// </summary>
         [Fact]
@@ -204,6 +285,41 @@ namespace Desktop.Tests
 
                 Assert.Equal(digest.Documents[0].Name, form.Panel.TextProcessingResult.Documents[0].Name);
                 Assert.False(Field<ButtonItem>(form, "makeDigestQuickStart").Enabled);
+            }
+        }
+
+        /// <summary>
+        /// M4: a save whose write fails is reported and answers Cancel, so the digest still counts
+        /// as unsaved.
+        /// </summary>
+        [Fact]
+        public void SaveDigest_FailedWrite_AnswersCancel()
+        {
+            TextProcessingResult digest = MakeDigest(new BaseSourceItem[] { new ClipboardItem("Snow falls. Snow melts in spring.") });
+            using (TestForm form = NewForm())
+            {
+                form.Panel.Show(digest);
+                Field<SaveFileDialog>(form, "saveDigestFileDialog").FileName = "/proc/DesktopTests.digest";
+                System.Windows.Forms.Timer timer = PressOnOpeningForms("Save", "OK");
+
+                object result = Call(form, "TrySaveDigest");
+                timer.Stop();
+
+                Assert.Equal(DialogResult.Cancel, result);
+            }
+        }
+
+        /// <summary>
+        /// M13: an existing file that is not a digest, given as the only argument, opens as a source.
+        /// </summary>
+        [Fact]
+        public void CommandLine_SourceFile_OpensAsSource()
+        {
+            using (TestForm form = NewForm())
+            {
+                Call(form, "ProcessCommandLine", (object)new[] { WriteSource("argument.txt", "Given.") });
+
+                Assert.Single(form.Panel.Files);
             }
         }
 
@@ -250,6 +366,26 @@ namespace Desktop.Tests
                 Assert.Equal(4, Field<SliderItem>(form, "zoomSlider").Value);
                 Assert.Equal(source, Field<Stack<string>>(form, "_recentFiles").Peek());
             }
+        }
+
+        /// <summary>
+        /// M14: a window opened again under the same name has its own resizes recorded.
+        /// </summary>
+        [Fact]
+        public void WindowSettings_FollowTheNewWindowOfAName()
+        {
+            NewForm().Dispose();
+            Form first = new Form { Name = "DesktopTestsWindow", Width = 300 };
+            SettingsFormManager.Instance.AddForm(first);
+            first.Dispose();
+            Form second = new Form { Name = "DesktopTestsWindow" };
+            SettingsFormManager.Instance.AddForm(second);
+
+            second.Width = 500;
+            typeof(Form).GetMethod("OnResizeEnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(second, new object[] { EventArgs.Empty });
+
+            Assert.Equal(500, SettingsFormManager.Instance.FormsList.Find(w => w.WindowName == "DesktopTestsWindow").Width);
+            second.Dispose();
         }
     }
 }

@@ -96,6 +96,11 @@ namespace Desktop.Tests
 
             Assert.False(File.Exists(oldFile));
             Assert.True(File.Exists(newFile));
+
+            // Its settings save with no extension list, which means all extensions.
+            string saved = Path.Combine(dir, "eraser.xml");
+            new TimeoutFileEraser { Folder = dir, Timeout = 60 }.SaveToXml(saved);
+            Assert.Empty(TimeoutFileEraser.LoadFromXml(saved).Extensions);
         }
     }
 }

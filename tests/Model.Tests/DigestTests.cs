@@ -120,6 +120,11 @@ namespace Model.Tests
             Assert.Equal(result.Documents[0].Digest.Sentences[1].Text, loaded.Documents[0].Digest.Sentences[1].Text);
             Assert.Equal(3, loaded.QueryParams.KeywordsCount);
             Assert.Equal(3, loaded.Files.Count);
+
+            // The binary form holds only the parts asked for.
+            TextProcessingResult digestOnly = new TextProcessingResult(new MemoryStream(result.ToArray(Requisitions.Digest)));
+            Assert.Equal(2, digestOnly.Documents[0].Digest.Sentences.Count);
+            Assert.Empty(digestOnly.Documents[0].GetEntities(EntityType.Keyword));
         }
 
         [Fact]

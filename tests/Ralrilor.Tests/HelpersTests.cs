@@ -93,6 +93,11 @@ namespace Ralrilor.Tests
             {
                 Assert.Equal("900150983CD24FB0D6963F7D28E17F72", Md5Utils.GetMD5FromString("abc"));
                 Assert.True(Md5Utils.CheckFile(path, Md5Utils.GetMD5FromString("abc")));
+                // A file that another reader holds open is hashed too.
+                using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    Assert.True(Md5Utils.CheckFile(path, Md5Utils.GetMD5FromString("abc")));
+                }
             }
             finally
             {

@@ -97,6 +97,27 @@ namespace View.Tests
         }
 
         [Fact]
+        public void FormTree_FolderNamedAfterAnotherKeepsItsOwnNode_RebuildKeepsOneImageANode()
+        {
+            TextProcessingResult result = new TextProcessingResult(
+                "<Recap MinVer=\"1\" MaxVer=\"1\"><Documents><Document Name=\"doc\\a.txt\"><Source>One.</Source></Document>"
+                + "<Document Name=\"docs\\b.txt\"><Source>Two.</Source></Document></Documents></Recap>");
+            using (SourceTreeView tree = new SourceTreeView())
+            {
+                tree.CreateControl();
+                tree.FormTree(result);
+                tree.FormTree(result);
+
+                TreeNode general = tree.Nodes[0];
+                Assert.Equal(new[] { "doc", "docs" }, new[] { general.Nodes[0].Text, general.Nodes[1].Text });
+                Assert.Equal("b.txt", general.Nodes[1].Nodes[0].Text);
+                // General Information, two folders and two documents.
+                Assert.Equal(5, tree.ImageList.Images.Count);
+                Assert.Equal(16, tree.ImageList.Images[4].Width);
+            }
+        }
+
+        [Fact]
         public void NavigateElement_SelectsTheLinkedDocumentOnly()
         {
             TextProcessingResult result = new TextProcessingResult(

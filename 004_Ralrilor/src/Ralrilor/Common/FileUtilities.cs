@@ -13,7 +13,7 @@ namespace Ralrilor.Common
             {
                 try
                 {
-                    using (FileStream fs = new FileStream(filepath, System.IO.FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                    using (FileStream fs = new FileStream(filepath, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         if (fs == null)
                         {
@@ -104,12 +104,12 @@ namespace Ralrilor.Common
                 return;
             }
             SecurityIdentifier sid = new SecurityIdentifier(
-                            WellKnownSidType.WorldSid, null);
+                            WellKnownSidType.BuiltinUsersSid, null);
             NTAccount account = (NTAccount)sid.Translate(
                             typeof(NTAccount));
 
             FileSystemAccessRule rule = new FileSystemAccessRule(account,
-                                      FileSystemRights.FullControl,
+                                      FileSystemRights.Modify,
                                       AccessControlType.Allow);
 
             fs2.AddAccessRule(rule);
@@ -142,12 +142,12 @@ namespace Ralrilor.Common
                 return;
             }
             SecurityIdentifier sid = new SecurityIdentifier(
-                            WellKnownSidType.WorldSid, null);
+                            WellKnownSidType.BuiltinUsersSid, null);
             NTAccount account = (NTAccount)sid.Translate(
                             typeof(NTAccount));
 
             FileSystemAccessRule rule = new FileSystemAccessRule(account,
-                                      FileSystemRights.FullControl,
+                                      FileSystemRights.Modify,
                                       AccessControlType.Allow);
 
             ds.AddAccessRule(rule);

@@ -47,7 +47,7 @@ namespace Ralrilor.Common
                 throw new ArgumentException(string.Format("Filename '{0}' does not exist.", fileName));
             }
 
-            using (FileStream fs = new FileStream(fileName, FileMode.Open))
+            using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
                 MD5 md5 = new MD5CryptoServiceProvider();
                 byte[] hashArray = md5.ComputeHash(fs);

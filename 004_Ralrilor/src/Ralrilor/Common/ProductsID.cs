@@ -44,15 +44,20 @@ namespace Ralrilor.Common
         /// </summary>
         private static List<string> _productsIDList = null;
 
+        private static readonly object _productsIDListLock = new object();
+
         public static List<string> ProductsIDList
         {
             get
             {
-                // No locking, so two threads on first access may each build a list.
-                if (_productsIDList != null)
+                // Locked, so a second thread on first access waits for the filled list.
+                lock (_productsIDListLock)
+                {
+                    if (_productsIDList != null)
+                        return _productsIDList;
+                    FillIdList();
                     return _productsIDList;
-                FillIdList();
-                return _productsIDList;
+                }
             }
         }
 

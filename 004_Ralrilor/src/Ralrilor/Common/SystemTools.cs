@@ -27,8 +27,11 @@ namespace Ralrilor.Common
         {
             get
             {
-                WindowsPrincipal wp = new WindowsPrincipal(WindowsIdentity.GetCurrent());
-                return wp.IsInRole(WindowsBuiltInRole.Administrator);
+                using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
+                {
+                    WindowsPrincipal wp = new WindowsPrincipal(identity);
+                    return wp.IsInRole(WindowsBuiltInRole.Administrator);
+                }
             }
         }
     }

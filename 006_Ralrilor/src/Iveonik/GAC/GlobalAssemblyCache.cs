@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace Iveonik.GAC
 {
@@ -38,11 +39,12 @@ namespace Iveonik.GAC
         {
             var assemblyCache = AssemblyCache.CreateAssemblyCache();
             var codebase = item.CodeBase;
-            // The file at CodeBase is what gets installed, so item must carry a file path there.
-            assemblyCache.InstallAssembly(0, codebase, null);
+            // The file at CodeBase is what gets installed, so item must carry a file path there; a
+            // failing HRESULT is thrown.
+            Marshal.ThrowExceptionForHR(assemblyCache.InstallAssembly(0, codebase, null));
         }
 
-        bool ICollection<AssemblyName>.IsReadOnly { get { return true; } }
+        bool ICollection<AssemblyName>.IsReadOnly { get { return false; } }
 
         void ICollection<AssemblyName>.Clear()
         {
@@ -104,9 +106,9 @@ namespace Iveonik.GAC
             var assemblyCache = AssemblyCache.CreateAssemblyCache();
             uint disposition;
             // ToString gives the display name, so version, culture and token in item narrow which
-            // entry is removed.
-            assemblyCache.UninstallAssembly(0, item.ToString(), null, out disposition);
-            return true;
+            // entry is removed. S_OK means it was removed; S_FALSE, with the reason in disposition,
+            // means it was not.
+            return assemblyCache.UninstallAssembly(0, item.ToString(), null, out disposition) == 0;
         }
 
         public IEnumerator<AssemblyName> GetEnumerator()

@@ -51,12 +51,13 @@ namespace Ralrilor.Digest
 
                         foreach (Type type in a.GetTypes())
                         {
-                            // Only direct subclasses count, and each matching type adds an entry,
-                            // so two plugin types list the assembly twice.
+                            // Only direct subclasses count, and the first matching type lists the
+                            // assembly once.
                             if (type.BaseType != null && morphoType.Equals(type.BaseType.FullName) && type.IsClass)
                             {
                                 found = true;
                                 this._pluginList.Add(new LibraryInfo(a.GetName().Name, a.GetName().Version.ToString()));
+                                break;
                             }
                         }
 

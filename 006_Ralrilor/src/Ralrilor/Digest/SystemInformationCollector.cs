@@ -698,13 +698,12 @@ namespace Ralrilor.Digest
         /// <returns></returns>
         public List<string> GetFilesInfo(string currentFolder)
         {
-            // Both overloads clear and return the same shared list, so a second call empties the
-            // list a caller got from the first; callers must copy it if they keep it, and
-            // concurrent calls interfere.
+            // Both overloads fill the same shared list and return a copy of it, so a later call
+            // leaves the list a caller got before as it was; concurrent calls interfere.
             _files.Clear();
             getFilesInfo(currentFolder, "*.*");
 
-            return _files;
+            return new List<string>(_files);
         }
 
         /// <summary>
@@ -718,7 +717,7 @@ namespace Ralrilor.Digest
             _files.Clear();
             getFilesInfo(currentFolder, SearchPattern);
 
-            return _files;
+            return new List<string>(_files);
         }
 
         /// <summary>
@@ -955,6 +954,10 @@ namespace Ralrilor.Digest
                                 outVal = strArrayResult;
                                 break;
 
+                            case "System.Byte[]":
+                                outVal = BitConverter.ToString((byte[])regKey.GetValue(StrVal));
+                                break;
+
                             default:
                                 outVal = regKey.GetValue(StrVal).ToString();
                                 break;
@@ -1115,9 +1118,12 @@ namespace Ralrilor.Digest
                                 {
                                     _installLocation = GetRegValue(_subKey, SoftwareInfo.DisplayIcon);
 
-                                    // A DisplayIcon value that does not name an existing file, for
-                                    // example one carrying an icon index after the path, fails
-                                    // File.Exists and is kept unchanged as the install location.
+                                    // An icon index after the path ("app.exe,0") is cut off; a
+                                    // value that still names no existing file is kept unchanged as
+                                    // the install location.
+                                    int iconIndex = _installLocation.LastIndexOf(',');
+                                    if (iconIndex > 0 && !File.Exists(_installLocation))
+                                        _installLocation = _installLocation.Substring(0, iconIndex);
                                     if (!_installLocation.Equals("unknown") && File.Exists(_installLocation))
                                         _installLocation = Path.GetDirectoryName(_installLocation);
                                 }
