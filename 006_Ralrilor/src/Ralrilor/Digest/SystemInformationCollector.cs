@@ -1118,11 +1118,11 @@ namespace Ralrilor.Digest
                                 {
                                     _installLocation = GetRegValue(_subKey, SoftwareInfo.DisplayIcon);
 
-                                    // An icon index after the path ("app.exe,0") is cut off; a
-                                    // value that still names no existing file is kept unchanged as
+                                    // An icon index after an existing file ("app.exe,0") is cut
+                                    // off; a value that names no existing file is kept unchanged as
                                     // the install location.
                                     int iconIndex = _installLocation.LastIndexOf(',');
-                                    if (iconIndex > 0 && !File.Exists(_installLocation))
+                                    if (iconIndex > 0 && File.Exists(_installLocation.Substring(0, iconIndex)))
                                         _installLocation = _installLocation.Substring(0, iconIndex);
                                     if (!_installLocation.Equals("unknown") && File.Exists(_installLocation))
                                         _installLocation = Path.GetDirectoryName(_installLocation);
