@@ -18,13 +18,13 @@ namespace Ralrilor.Digest
     public class CacheRemoting
     {
         private static CacheRemoting myInstance;
-        public static IObjserver Observer;
+        public static IObserver Observer;
 
         private CacheRemoting()
         {
         }
 
-        public static void Attach(IObjserver observer)
+        public static void Attach(IObserver observer)
         {
             Observer = observer;
         }
@@ -54,7 +54,7 @@ namespace Ralrilor.Digest
 
     }
 
-    public interface IObjserver
+    public interface IObserver
     {
         void Notify(string text);
     }

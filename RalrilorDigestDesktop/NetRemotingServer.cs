@@ -18,7 +18,7 @@ namespace Ralrilor.Digest
 	/// Receives text from another process over an IPC channel and raises GetDataFromClient with it.
 	/// </summary>
 	[SecurityPermissionAttribute(SecurityAction.Demand)]
-	public class NetRemotingServer: IObjserver
+	public class NetRemotingServer: IObserver
 	{
 		ObjectRemoting remotableObject;
 		IpcChannel chan;
