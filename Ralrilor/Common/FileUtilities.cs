@@ -93,10 +93,10 @@ namespace Ralrilor.Common
                 }
             }
 
-            FileSecurity fs2;
+            FileSecurity fileSecurity;
             try
             {
-                fs2 = File.GetAccessControl(filename);
+                fileSecurity = File.GetAccessControl(filename);
             }
             catch (System.PlatformNotSupportedException)
             {
@@ -112,8 +112,8 @@ namespace Ralrilor.Common
                                       FileSystemRights.Modify,
                                       AccessControlType.Allow);
 
-            fs2.AddAccessRule(rule);
-            File.SetAccessControl(filename, fs2);
+            fileSecurity.AddAccessRule(rule);
+            File.SetAccessControl(filename, fileSecurity);
         }
 
         public static void SetAllPermitionsToFile(string filename)
