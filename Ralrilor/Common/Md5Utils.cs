@@ -13,14 +13,14 @@ namespace Ralrilor.Common
             return GetMD5FromString(str1).Equals(GetMD5FromString(str2), StringComparison.InvariantCultureIgnoreCase);
         }
 
-        public static bool CheckString(string Data, string hash)
+        public static bool CheckString(string text, string hash)
         {
-            return hash.Equals(GetMD5FromString(Data), StringComparison.InvariantCultureIgnoreCase);
+            return hash.Equals(GetMD5FromString(text), StringComparison.InvariantCultureIgnoreCase);
         }
 
-        public static string GetMD5FromString(string Data)
+        public static string GetMD5FromString(string text)
         {
-            byte[] data =System.Text.Encoding.UTF8.GetBytes(Data);
+            byte[] data =System.Text.Encoding.UTF8.GetBytes(text);
 
             MD5 md5 = new MD5CryptoServiceProvider();
             byte[] hashArray = md5.ComputeHash(data);
