@@ -85,14 +85,14 @@ namespace Iveonik.GAC
         /// </summary>
         public int Cnt()
         {
-            var num = 0;
+            var count = 0;
             IAssemblyEnum AssemblyEnum = AssemblyCache.CreateGACEnum();
             IAssemblyName AssemblyName;
             while (AssemblyCache.GetNextAssembly(AssemblyEnum, out AssemblyName) == 0)
             {
-                num++;
+                count++;
             }
-            return num;
+            return count;
         }
 
         bool IsReadOnly { get { return false; } }
