@@ -23,13 +23,13 @@ namespace Iveonik.GAC
         /// </summary>
         public AssemblyName Get(string item)
         {
-            IAssemblyEnum AssemblyEnum = AssemblyCache.CreateGACEnum();
-            IAssemblyName AssemblyName;
-            while (AssemblyCache.GetNextAssembly(AssemblyEnum, out AssemblyName) == 0)
+            IAssemblyEnum assemblyEnum = AssemblyCache.CreateGACEnum();
+            IAssemblyName assemblyName;
+            while (AssemblyCache.GetNextAssembly(assemblyEnum, out assemblyName) == 0)
             {
-                if (AssemblyCache.GetName(AssemblyName) == item)
+                if (AssemblyCache.GetName(assemblyName) == item)
                 {
-                    return GetAssemblyName(AssemblyName);
+                    return GetAssemblyName(assemblyName);
                 }
             }
             return new AssemblyName();
@@ -86,9 +86,9 @@ namespace Iveonik.GAC
         public int Cnt()
         {
             var count = 0;
-            IAssemblyEnum AssemblyEnum = AssemblyCache.CreateGACEnum();
-            IAssemblyName AssemblyName;
-            while (AssemblyCache.GetNextAssembly(AssemblyEnum, out AssemblyName) == 0)
+            IAssemblyEnum assemblyEnum = AssemblyCache.CreateGACEnum();
+            IAssemblyName assemblyName;
+            while (AssemblyCache.GetNextAssembly(assemblyEnum, out assemblyName) == 0)
             {
                 count++;
             }
@@ -113,11 +113,11 @@ namespace Iveonik.GAC
 
         public IEnumerator<AssemblyName> GetEnumerator()
         {
-            IAssemblyEnum AssemblyEnum = AssemblyCache.CreateGACEnum();
-            IAssemblyName AssemblyName;
-            while (AssemblyCache.GetNextAssembly(AssemblyEnum, out AssemblyName) == 0)
+            IAssemblyEnum assemblyEnum = AssemblyCache.CreateGACEnum();
+            IAssemblyName assemblyName;
+            while (AssemblyCache.GetNextAssembly(assemblyEnum, out assemblyName) == 0)
             {
-                yield return GetAssemblyName(AssemblyName);
+                yield return GetAssemblyName(assemblyName);
             }
         }
 
