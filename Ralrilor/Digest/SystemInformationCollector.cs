@@ -484,9 +484,9 @@ namespace Ralrilor.Digest
                 StringBuilder s = new StringBuilder();
 
                 //Gets all loaded assemblies from current domain
-                Assembly[] as1 = AppDomain.CurrentDomain.GetAssemblies();
+                Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
 
-                foreach (Assembly ass in as1)
+                foreach (Assembly ass in assemblies)
                 {
 
                     s.AppendFormat(Environment.NewLine + "{0}\t{1}",
@@ -573,9 +573,9 @@ namespace Ralrilor.Digest
             }
 
 
-            RalrilorInformation npInfo = RalrilorProductsInfo;
+            RalrilorInformation ralrilorInfo = RalrilorProductsInfo;
 
-            foreach (var product in npInfo.Products)
+            foreach (var product in ralrilorInfo.Products)
             {
                 // Sections with no entries are left out entirely, headers included.
                 if (product.Value.Libraries.Count > 0)
@@ -612,11 +612,11 @@ namespace Ralrilor.Digest
                 }
             }
 
-            if (npInfo.GAC.Count > 0)
+            if (ralrilorInfo.GAC.Count > 0)
             {
                 sb.AppendFormat(Environment.NewLine + "[***** {0} *****]", "Ralrilor Libraries [GAC]");
                 sb.AppendLine();
-                foreach (LibraryInfo library in npInfo.GAC)
+                foreach (LibraryInfo library in ralrilorInfo.GAC)
                 {
                     sb.AppendFormat(Environment.NewLine + "{0}\t{1}", library.Name, library.Version);
                     sb.AppendLine();
@@ -732,11 +732,11 @@ namespace Ralrilor.Digest
 
                 DirectoryInfo di = new DirectoryInfo(currentFolder);
 
-                DirectoryInfo[] diA = di.GetDirectories("*", SearchOption.TopDirectoryOnly);
+                DirectoryInfo[] subDirectories = di.GetDirectories("*", SearchOption.TopDirectoryOnly);
 
-                foreach (DirectoryInfo dri in diA)
+                foreach (DirectoryInfo subDirectory in subDirectories)
                 {
-                    getFilesInfo(dri.FullName.ToString(), SearchPattern);
+                    getFilesInfo(subDirectory.FullName.ToString(), SearchPattern);
                 }
 
                 string[] files = Directory.GetFiles(currentFolder, SearchPattern);
