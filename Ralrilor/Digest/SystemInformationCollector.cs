@@ -736,7 +736,7 @@ namespace Ralrilor.Digest
 
                 foreach (DirectoryInfo subDirectory in subDirectories)
                 {
-                    getFilesInfo(subDirectory.FullName.ToString(), SearchPattern);
+                    getFilesInfo(subDirectory.FullName, SearchPattern);
                 }
 
                 string[] files = Directory.GetFiles(currentFolder, SearchPattern);
@@ -978,7 +978,7 @@ namespace Ralrilor.Digest
                     {
                         // The full path is rebuilt from the hive root on every level, so each
                         // subkey is opened afresh rather than through its parent handle.
-                        ExportRegistryTree(hive, KeyName + "\\" + SubKeyName.ToString(), ref registryResult);
+                        ExportRegistryTree(hive, KeyName + "\\" + SubKeyName, ref registryResult);
                     }
                 }
                 // When the key does not exist regKey is null, this throws, and the catch hides it,
@@ -1095,7 +1095,7 @@ namespace Ralrilor.Digest
                             // Ltd". A key without a Publisher value yields "unknown" and passes
                             // only when the filter is empty or a substring of that word.
                             if (!string.IsNullOrEmpty(Publisher) &&
-                                _pubVal.ToString().IndexOf(Publisher, 0, StringComparison.OrdinalIgnoreCase) >= 0)
+                                _pubVal.IndexOf(Publisher, 0, StringComparison.OrdinalIgnoreCase) >= 0)
 
                             {
                                 valExists = true;
@@ -1199,7 +1199,7 @@ namespace Ralrilor.Digest
                 // Any failure here, including a missing value (GetValue returns null, so ToString
                 // throws) or a null key, is turned into the literal "unknown"; callers compare
                 // against that exact string, so it works as a sentinel and must not change.
-                return regKey.GetValue(info.ToString()).ToString();
+                return regKey.GetValue(info).ToString();
             }
             catch
             {
