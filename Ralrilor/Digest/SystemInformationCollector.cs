@@ -999,11 +999,11 @@ namespace Ralrilor.Digest
         {
             List<Software> addins = new List<Software>();
 
-            string _outlookKey = @"Software\Microsoft\Office\Outlook\Addins";
+            string outlookKeyName = @"Software\Microsoft\Office\Outlook\Addins";
             #region Find all keys from Software\Microsoft\Office\Outlook\Addins
             // Add-ins are read from the current user's hive only; when the key is absent the list
             // is empty.
-            using (RegistryKey outlookKey = Registry.CurrentUser.OpenSubKey(_outlookKey))
+            using (RegistryKey outlookKey = Registry.CurrentUser.OpenSubKey(outlookKeyName))
             {
                 if (outlookKey != null)
                 {
@@ -1081,13 +1081,13 @@ namespace Ralrilor.Digest
                 // list is then empty. The per-entry try only covers single subkeys.
                 foreach (string subKeyName in winUninstall == null ? new string[0] : winUninstall.GetSubKeyNames())
                 {
-                    using (RegistryKey _subKey = winUninstall.OpenSubKey(subKeyName))
+                    using (RegistryKey subKey = winUninstall.OpenSubKey(subKeyName))
                     {
                         // One unreadable uninstall entry is skipped so the rest of the list is
                         // still collected.
                         try
                         {
-                            string _pubVal = GetRegValue(_subKey, SoftwareInfo.Publisher);
+                            string pubVal = GetRegValue(subKey, SoftwareInfo.Publisher);
 
                             bool valExists = false;
                             // With a publisher filter, matching is a case-insensitive substring
@@ -1095,7 +1095,7 @@ namespace Ralrilor.Digest
                             // Ltd". A key without a Publisher value yields "unknown" and passes
                             // only when the filter is empty or a substring of that word.
                             if (!string.IsNullOrEmpty(Publisher) &&
-                                _pubVal.IndexOf(Publisher, 0, StringComparison.OrdinalIgnoreCase) >= 0)
+                                pubVal.IndexOf(Publisher, 0, StringComparison.OrdinalIgnoreCase) >= 0)
 
                             {
                                 valExists = true;
@@ -1107,29 +1107,29 @@ namespace Ralrilor.Digest
 
                             if (valExists)
                             {
-                                string _appName = GetRegValue(_subKey, SoftwareInfo.DisplayName);
-                                string _installLocation = GetRegValue(_subKey, SoftwareInfo.InstallLocation);
+                                string displayName = GetRegValue(subKey, SoftwareInfo.DisplayName);
+                                string installLocation = GetRegValue(subKey, SoftwareInfo.InstallLocation);
 
                                 // "unknown" is the sentinel from GetRegValue, not a real path;
                                 // when InstallLocation is absent the folder of the DisplayIcon
                                 // file is used instead, but only if that value names an existing
                                 // file.
-                                if (_installLocation.Equals("unknown"))
+                                if (installLocation.Equals("unknown"))
                                 {
-                                    _installLocation = GetRegValue(_subKey, SoftwareInfo.DisplayIcon);
+                                    installLocation = GetRegValue(subKey, SoftwareInfo.DisplayIcon);
 
                                     // An icon index after an existing file ("app.exe,0") is cut
                                     // off; a value that names no existing file is kept unchanged as
                                     // the install location.
-                                    int iconIndex = _installLocation.LastIndexOf(',');
-                                    if (iconIndex > 0 && File.Exists(_installLocation.Substring(0, iconIndex)))
-                                        _installLocation = _installLocation.Substring(0, iconIndex);
-                                    if (!_installLocation.Equals("unknown") && File.Exists(_installLocation))
-                                        _installLocation = Path.GetDirectoryName(_installLocation);
+                                    int iconIndex = installLocation.LastIndexOf(',');
+                                    if (iconIndex > 0 && File.Exists(installLocation.Substring(0, iconIndex)))
+                                        installLocation = installLocation.Substring(0, iconIndex);
+                                    if (!installLocation.Equals("unknown") && File.Exists(installLocation))
+                                        installLocation = Path.GetDirectoryName(installLocation);
                                 }
 
 
-                                string installVersion = GetRegValue(_subKey, SoftwareInfo.DisplayVersion);
+                                string installVersion = GetRegValue(subKey, SoftwareInfo.DisplayVersion);
 
 
                                 if (OnlySettedApplication)
@@ -1138,14 +1138,14 @@ namespace Ralrilor.Digest
                                     // swallows it, and the entry is silently skipped; the public
                                     // overload that sets this flag therefore needs a non-null
                                     // name.
-                                    if (_appName.IndexOf(AppName, 0, StringComparison.OrdinalIgnoreCase) >= 0)
+                                    if (displayName.IndexOf(AppName, 0, StringComparison.OrdinalIgnoreCase) >= 0)
                                     {
-                                        software.Add(new Software(_appName, _installLocation, installVersion, _pubVal));
+                                        software.Add(new Software(displayName, installLocation, installVersion, pubVal));
                                     }
                                 }
                                 else
                                 {
-                                    software.Add(new Software(_appName, _installLocation, installVersion, _pubVal));
+                                    software.Add(new Software(displayName, installLocation, installVersion, pubVal));
                                 }
                             }
                         }
@@ -1162,10 +1162,10 @@ namespace Ralrilor.Digest
 
         private Software GetInternetExplorer()
         {
-            string _subkey = @"SOFTWARE\Microsoft\Internet Explorer";
+            string ieKeyName = @"SOFTWARE\Microsoft\Internet Explorer";
             string build = "", version;
 
-            using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey(_subkey))
+            using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey(ieKeyName))
             {
 
                 try
