@@ -239,9 +239,9 @@ namespace Ralrilor.Digest
                         {
                             resultEntities.Sort(delegate (Entity e1, Entity e2)
                             {
-                                string text = e1.Text ?? "";
-                                string str = e2.Text ?? "";
-                                return string.Compare(text, str, true);
+                                string text1 = e1.Text ?? "";
+                                string text2 = e2.Text ?? "";
+                                return string.Compare(text1, text2, true);
                             });
                             break;
                         }
@@ -492,21 +492,21 @@ namespace Ralrilor.Digest
             // empty lists produce no element.
             if (this.Errors.Count > 0)
             {
-                XmlElement xmlElement = XmlHelper.AppendChild(root, "Errors");
-                StoreMessageList(xmlElement, this.Errors, "Error");
+                XmlElement errorsElement = XmlHelper.AppendChild(root, "Errors");
+                StoreMessageList(errorsElement, this.Errors, "Error");
             }
             if (this.Warnings.Count > 0)
             {
-                XmlElement xmlElement1 = XmlHelper.AppendChild(root, "Warnings");
-                StoreMessageList(xmlElement1, this.Warnings, "Warning");
+                XmlElement warningsElement = XmlHelper.AppendChild(root, "Warnings");
+                StoreMessageList(warningsElement, this.Warnings, "Warning");
             }
         }
 
         private void StoreSource(XmlElement root)
         {
-            XmlElement xmlElement = root.OwnerDocument.CreateElement("Source");
-            xmlElement.InnerText = this.Text;
-            root.AppendChild(xmlElement);
+            XmlElement sourceElement = root.OwnerDocument.CreateElement("Source");
+            sourceElement.InnerText = this.Text;
+            root.AppendChild(sourceElement);
         }
 
         /// <summary>
@@ -515,101 +515,100 @@ namespace Ralrilor.Digest
         /// </summary>
         private void StoreStructure(XmlElement root)
         {
-            XmlElement xmlElement = root.OwnerDocument.CreateElement("Paragraphs");
+            XmlElement paragraphsElement = root.OwnerDocument.CreateElement("Paragraphs");
             foreach (Paragraph paragraph in this.Paragraphs)
             {
-                XmlElement xmlElement1 = root.OwnerDocument.CreateElement("P");
-                this.FillElementAttributesForFragment(xmlElement1, paragraph);
+                XmlElement paragraphElement = root.OwnerDocument.CreateElement("P");
+                this.FillElementAttributesForFragment(paragraphElement, paragraph);
                 foreach (Sentence sentence in paragraph.Sentences)
                 {
-                    XmlElement xmlElement2 = root.OwnerDocument.CreateElement("S");
-                    this.FillElementAttributesForFragment(xmlElement2, sentence);
-                    XmlAttribute xmlAttribute = root.OwnerDocument.CreateAttribute("Lang");
-                    xmlAttribute.Value = LanguagesUtilites.LanguageToXmlString(sentence.Language);
-                    xmlElement2.Attributes.Append(xmlAttribute);
-                    xmlElement1.AppendChild(xmlElement2);
+                    XmlElement sentenceElement = root.OwnerDocument.CreateElement("S");
+                    this.FillElementAttributesForFragment(sentenceElement, sentence);
+                    XmlAttribute languageAttribute = root.OwnerDocument.CreateAttribute("Lang");
+                    languageAttribute.Value = LanguagesUtilites.LanguageToXmlString(sentence.Language);
+                    sentenceElement.Attributes.Append(languageAttribute);
+                    paragraphElement.AppendChild(sentenceElement);
                 }
-                xmlElement.AppendChild(xmlElement1);
+                paragraphsElement.AppendChild(paragraphElement);
             }
-            root.AppendChild(xmlElement);
+            root.AppendChild(paragraphsElement);
         }
 
         private void FillElementAttributesForFragment(XmlElement element, Fragment fragment)
         {
-            XmlAttribute xmlAttribute = element.OwnerDocument.CreateAttribute("S");
-            xmlAttribute.Value = fragment.Start.ToString(this.invariantFormat);
-            XmlAttribute xmlAttribute1 = element.OwnerDocument.CreateAttribute("L");
-            xmlAttribute1.Value = fragment.Length.ToString(this.invariantFormat);
-            element.Attributes.Append(xmlAttribute);
-            element.Attributes.Append(xmlAttribute1);
+            XmlAttribute startAttribute = element.OwnerDocument.CreateAttribute("S");
+            startAttribute.Value = fragment.Start.ToString(this.invariantFormat);
+            XmlAttribute lengthAttribute = element.OwnerDocument.CreateAttribute("L");
+            lengthAttribute.Value = fragment.Length.ToString(this.invariantFormat);
+            element.Attributes.Append(startAttribute);
+            element.Attributes.Append(lengthAttribute);
         }
 
         private void StoreEntities(XmlElement root)
         {
-            XmlElement xmlElement;
-            XmlElement xmlElement1 = root.OwnerDocument.CreateElement("Entities");
-            foreach (Entity value in this.Entities.Values)
+            XmlElement entitiesElement = root.OwnerDocument.CreateElement("Entities");
+            foreach (Entity entity in this.Entities.Values)
             {
-                xmlElement = root.OwnerDocument.CreateElement("Entity");
-                XmlHelper.AppendAttribute(xmlElement, "Key", value.Key);
-                XmlHelper.AppendAttribute(xmlElement, "Type", EntityTypeUtilites.ETToString(value.EntityType));
-                XmlHelper.AppendAttribute(xmlElement, "Text", value.Text);
-                XmlElement xmlElement2 = root.OwnerDocument.CreateElement("Entries");
-                foreach (Fragment entry in value.Entries)
+                XmlElement entityElement = root.OwnerDocument.CreateElement("Entity");
+                XmlHelper.AppendAttribute(entityElement, "Key", entity.Key);
+                XmlHelper.AppendAttribute(entityElement, "Type", EntityTypeUtilites.ETToString(entity.EntityType));
+                XmlHelper.AppendAttribute(entityElement, "Text", entity.Text);
+                XmlElement entriesElement = root.OwnerDocument.CreateElement("Entries");
+                foreach (Fragment entry in entity.Entries)
                 {
-                    XmlElement xmlElement3 = root.OwnerDocument.CreateElement("Entry");
-                    this.FillElementAttributesForFragment(xmlElement3, entry);
-                    xmlElement2.AppendChild(xmlElement3);
+                    XmlElement entryElement = root.OwnerDocument.CreateElement("Entry");
+                    this.FillElementAttributesForFragment(entryElement, entry);
+                    entriesElement.AppendChild(entryElement);
                 }
-                xmlElement.AppendChild(xmlElement2);
-                xmlElement1.AppendChild(xmlElement);
+                entityElement.AppendChild(entriesElement);
+                entitiesElement.AppendChild(entityElement);
             }
-            root.AppendChild(xmlElement1);
+            root.AppendChild(entitiesElement);
         }
 
         private void StoreDigest(XmlElement root)
         {
-            XmlElement xmlElement = root.OwnerDocument.CreateElement("Digest");
+            XmlElement digestElement = root.OwnerDocument.CreateElement("Digest");
             foreach (ITextSource sentence in this.Digest.Sentences)
             {
-                XmlElement xmlElement1 = root.OwnerDocument.CreateElement("S");
+                XmlElement sentenceElement = root.OwnerDocument.CreateElement("S");
                 // Written with ToString, while DigestSentences uses Text; the two agree only where
                 // ToString returns the text.
-                xmlElement1.InnerText = sentence.ToString();
-                xmlElement.AppendChild(xmlElement1);
+                sentenceElement.InnerText = sentence.ToString();
+                digestElement.AppendChild(sentenceElement);
             }
-            root.AppendChild(xmlElement);
+            root.AppendChild(digestElement);
         }
 
         private void StoreMessageList(XmlElement root, List<LogMessage> items, string nameElementItem)
         {
             foreach (LogMessage item in items)
             {
-                XmlElement xmlElement = XmlHelper.AppendChild(root, nameElementItem, item.Text);
+                XmlElement itemElement = XmlHelper.AppendChild(root, nameElementItem, item.Text);
                 // Concat turns the code into its decimal text, for example 404 becomes "404".
-                XmlHelper.AppendAttribute(xmlElement, "Code", string.Concat(item.Code));
+                XmlHelper.AppendAttribute(itemElement, "Code", string.Concat(item.Code));
             }
         }
 
         private void ReadMessagesList(XmlElement root, string elementName, List<LogMessage> items, string nameElementItem)
         {
-            XmlElement xmlElements = root[elementName];
-            if (xmlElements != null)
+            XmlElement listElement = root[elementName];
+            if (listElement != null)
             {
-                foreach (XmlElement childNode in xmlElements.ChildNodes)
+                foreach (XmlElement itemElement in listElement.ChildNodes)
                 {
-                    XmlHelper.CheckElementName(childNode, nameElementItem);
-                    int num = 0;
-                    XmlAttribute xmlAttribute = childNode.Attributes["Code"];
+                    XmlHelper.CheckElementName(itemElement, nameElementItem);
+                    int code = 0;
+                    XmlAttribute codeAttribute = itemElement.Attributes["Code"];
                     // A missing Code attribute gives code 0; one that is present but not an
                     // integer throws.
-                    if ((xmlAttribute == null ? true : int.TryParse(xmlAttribute.Value, out num)))
+                    if ((codeAttribute == null ? true : int.TryParse(codeAttribute.Value, out code)))
                     {
-                        items.Add(new LogMessage(num, childNode.InnerText));
+                        items.Add(new LogMessage(code, itemElement.InnerText));
                     }
                     else
                     {
-                        throw new IOException(string.Concat("Code attribute for Item is not valid integer: \"", xmlAttribute.Value, "\""));
+                        throw new IOException(string.Concat("Code attribute for Item is not valid integer: \"", codeAttribute.Value, "\""));
                     }
                 }
             }
@@ -617,10 +616,10 @@ namespace Ralrilor.Digest
 
         private void ReadSource(XmlElement root)
         {
-            XmlElement xmlElement = root["Source"];
-            if (xmlElement != null)
+            XmlElement sourceElement = root["Source"];
+            if (sourceElement != null)
             {
-                this.Text = xmlElement.InnerText;
+                this.Text = sourceElement.InnerText;
             }
         }
 
@@ -632,65 +631,65 @@ namespace Ralrilor.Digest
         private void ReadTextFragment(Fragment fragment, XmlElement element)
         {
 
-            XmlAttribute index1 = element.Attributes["S"];
-            XmlAttribute length = element.Attributes["L"];
-            if (index1 == null)
+            XmlAttribute startAttribute = element.Attributes["S"];
+            XmlAttribute lengthAttribute = element.Attributes["L"];
+            if (startAttribute == null)
             {
                 throw new IOException("Can't find attribute \"S\"");
             }
-            if (length == null)
+            if (lengthAttribute == null)
             {
                 throw new IOException("Can't find attribute \"L\"");
             }
-            int num = 0;
-            if (!int.TryParse(index1.Value, NumberStyles.Integer, this.invariantFormat, out num))
+            int start = 0;
+            if (!int.TryParse(startAttribute.Value, NumberStyles.Integer, this.invariantFormat, out start))
             {
-                throw new IOException(string.Concat("Start position have invalid format - \"", index1.Value, "\""));
+                throw new IOException(string.Concat("Start position have invalid format - \"", startAttribute.Value, "\""));
             }
-            int num1 = 0;
-            if (!int.TryParse(length.Value, NumberStyles.Integer, this.invariantFormat, out num1))
+            int length = 0;
+            if (!int.TryParse(lengthAttribute.Value, NumberStyles.Integer, this.invariantFormat, out length))
             {
-                throw new IOException(string.Concat("Text fragment length have invalid format - \"", length.Value, "\""));
+                throw new IOException(string.Concat("Text fragment length have invalid format - \"", lengthAttribute.Value, "\""));
             }
-            fragment.start = num;
-            fragment.length = num1;
+            fragment.start = start;
+            fragment.length = length;
             fragment.owner = this;
         }
 
         private void ReadSentence(Sentence sentence, XmlElement element)
         {
             this.ReadTextFragment(sentence, element);
-            XmlAttribute xmlAttribute = element.Attributes["Lang"];
+            XmlAttribute languageAttribute = element.Attributes["Lang"];
             // With no Lang attribute the sentence keeps the language a new Sentence starts with.
-            if (xmlAttribute != null)
+            if (languageAttribute != null)
             {
-                sentence.Language = LanguagesUtilites.XmlStringToLanguage(xmlAttribute.Value);
+                sentence.Language = LanguagesUtilites.XmlStringToLanguage(languageAttribute.Value);
             }
         }
 
 
         private void ReadStructure(XmlElement root)
         {
-            XmlElement item = root["Paragraphs"];
-            if (item != null)
+            XmlElement paragraphsElement = root["Paragraphs"];
+            if (paragraphsElement != null)
             {
                 // The casts assume every child is an element; a comment or text node between
                 // elements makes the foreach throw InvalidCastException.
-                foreach (XmlElement childNode in item.ChildNodes)
+                foreach (XmlElement paragraphElement in paragraphsElement.ChildNodes)
                 {
-                    XmlHelper.CheckElementName(childNode, "P");
+                    XmlHelper.CheckElementName(paragraphElement, "P");
                     Paragraph paragraph = new Paragraph();
-                    this.ReadTextFragment(paragraph, childNode);
-                    foreach (XmlElement childNode1 in childNode.ChildNodes)
+                    this.ReadTextFragment(paragraph, paragraphElement);
+                    foreach (XmlElement sentenceElement in paragraphElement.ChildNodes)
                     {
-                        XmlHelper.CheckElementName(childNode1, "S");
+                        XmlHelper.CheckElementName(sentenceElement, "S");
                         Sentence sentence = new Sentence();
-                        this.ReadSentence(sentence, childNode1);
-                        foreach (XmlElement xmlElement in childNode1.ChildNodes)
+                        this.ReadSentence(sentence, sentenceElement);
+                        foreach (XmlElement wordElement in sentenceElement.ChildNodes)
                         {
-                            XmlHelper.CheckElementName(xmlElement, "W");
+                            XmlHelper.CheckElementName(wordElement, "W");
                             Word word = new Word();
-                            this.ReadTextFragment(word, xmlElement);
+                            this.ReadTextFragment(word, wordElement);
                             sentence.Words.Add(word);
                             // Each word goes into its sentence and also into the document-wide
                             // list, kept in the order they appear.
@@ -706,30 +705,30 @@ namespace Ralrilor.Digest
 
         private void ReadEntities(XmlElement root)
         {
-            XmlElement item = root["Entities"];
-            if (item != null)
+            XmlElement entitiesElement = root["Entities"];
+            if (entitiesElement != null)
             {
-                foreach (XmlElement childNode in item.ChildNodes)
+                foreach (XmlElement entityElement in entitiesElement.ChildNodes)
                 {
                     
-                    XmlHelper.CheckElementName(childNode, "Entity");
+                    XmlHelper.CheckElementName(entityElement, "Entity");
                     // Key, Type and Text are required; if one is missing the lookup returns null
                     // and reading its value throws NullReferenceException.
-                    string value = childNode.Attributes["Key"].Value;
-                    EntityType eT = EntityTypeUtilites.StringToET(childNode.Attributes["Type"].Value);
-                    string str = childNode.Attributes["Text"].Value;
-                    Entity entity = new Entity(eT, this, value, str);
+                    string key = entityElement.Attributes["Key"].Value;
+                    EntityType entityType = EntityTypeUtilites.StringToET(entityElement.Attributes["Type"].Value);
+                    string text = entityElement.Attributes["Text"].Value;
+                    Entity entity = new Entity(entityType, this, key, text);
                     this.Entities.Add(entity.Key, entity);
-                    XmlElement xmlElements = childNode["Entries"];
-                    if (xmlElements == null)
+                    XmlElement entriesElement = entityElement["Entries"];
+                    if (entriesElement == null)
                     {
                         continue;
                     }
-                    foreach (XmlElement xmlElement in xmlElements.ChildNodes)
+                    foreach (XmlElement entryElement in entriesElement.ChildNodes)
                     {
-                        XmlHelper.CheckElementName(xmlElement, "Entry");
+                        XmlHelper.CheckElementName(entryElement, "Entry");
                         Fragment fragment = new Fragment();
-                        this.ReadTextFragment(fragment, xmlElement);
+                        this.ReadTextFragment(fragment, entryElement);
                         entity.Entries.Add(fragment);
                     }
                 }
@@ -738,15 +737,15 @@ namespace Ralrilor.Digest
 
         private void ReadDigest(XmlElement root)
         {
-            XmlElement item = root["Digest"];
-            if (item != null)
+            XmlElement digestElement = root["Digest"];
+            if (digestElement != null)
             {
-                foreach (XmlElement childNode in item.ChildNodes)
+                foreach (XmlElement sentenceElement in digestElement.ChildNodes)
                 {
-                    XmlHelper.CheckElementName(childNode, "S");
+                    XmlHelper.CheckElementName(sentenceElement, "S");
                     // Digest sentences come back as plain text containers with no position in the
                     // source.
-                    this.Digest.Sentences.Add(new TextContainer(childNode.InnerText));
+                    this.Digest.Sentences.Add(new TextContainer(sentenceElement.InnerText));
                 }
             }
         }
