@@ -117,12 +117,9 @@ namespace Ralrilor.Digest
                             cultures.Add(language, 1);
                             continue;
                         }
-                        Dictionary<System.Globalization.CultureInfo, int> strs = cultures;
-                        System.Globalization.CultureInfo cultureInfo = language;
-                        System.Globalization.CultureInfo cultureInfo1 = cultureInfo;
                         // Both index lookups use the same key, so this adds one to that language's
                         // count.
-                        strs[cultureInfo] = strs[cultureInfo1] + 1;
+                        cultures[language] = cultures[language] + 1;
                     }
                 }
                 // With no counted sentences the result is InvariantCulture.
