@@ -100,17 +100,17 @@ namespace Ralrilor.Digest
             Requisitions.Structure;
 
         [XmlIgnore]
-        public System.Globalization.CultureInfo MostPopularLanguage
+        public CultureInfo MostPopularLanguage
         {
             get
             {
                 // Counts sentences per language; sentences whose language compares like the
                 // invariant culture are skipped, so unknown languages never win.
-                Dictionary<System.Globalization.CultureInfo, int> cultures = new Dictionary<System.Globalization.CultureInfo, int>();
+                Dictionary<CultureInfo, int> cultures = new Dictionary<CultureInfo, int>();
                 foreach (Sentence sentence in this.Sentences)
                 {
-                    System.Globalization.CultureInfo language = sentence.Language;
-                    if (!language.CompareInfo.Equals(System.Globalization.CultureInfo.InvariantCulture.CompareInfo))
+                    CultureInfo language = sentence.Language;
+                    if (!language.CompareInfo.Equals(CultureInfo.InvariantCulture.CompareInfo))
                     {
                         if (!cultures.ContainsKey(language))
                         {
@@ -366,13 +366,13 @@ namespace Ralrilor.Digest
             this.digest = digest;
         }
 
-        private System.Globalization.CultureInfo MaxKeyCulture(Dictionary<System.Globalization.CultureInfo, int> cultures)
+        private CultureInfo MaxKeyCulture(Dictionary<CultureInfo, int> cultures)
         {
             // Only a strictly greater count replaces the current best, so on a tie the first
             // language met in dictionary order wins.
             int maxValue = 0;
-            System.Globalization.CultureInfo result = System.Globalization.CultureInfo.InvariantCulture;
-            foreach (KeyValuePair<System.Globalization.CultureInfo, int> culture in cultures)
+            CultureInfo result = CultureInfo.InvariantCulture;
+            foreach (KeyValuePair<CultureInfo, int> culture in cultures)
             {
                 if (culture.Value <= maxValue)
                 {
