@@ -262,12 +262,12 @@ namespace Ralrilor.Digest
 
             // Only the first direct child with that name is read; a missing list yields an empty
             // result.
-            XmlElement errors = ownerElement[listName];
-            if (errors != null)
+            XmlElement listElement = ownerElement[listName];
+            if (listElement != null)
             {
                 // GetElementsByTagName searches all descendants, so nested elements with the same
                 // name are read as messages too.
-                foreach (XmlElement el in errors.GetElementsByTagName(elementName))
+                foreach (XmlElement el in listElement.GetElementsByTagName(elementName))
                 {
                     // A message without a Code attribute gets code 0; a non-numeric code throws.
                     int code = 0;

@@ -162,8 +162,8 @@ namespace Ralrilor.Digest
         /// </summary>
         private static bool NeedToSaveSourceStructure(Document document)
         {
-            foreach (var error in document.Warnings)
-                if (error.Code == 4)
+            foreach (var warning in document.Warnings)
+                if (warning.Code == 4)
                     return false;
             return true;
         }
