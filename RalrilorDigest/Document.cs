@@ -599,7 +599,7 @@ namespace Ralrilor.Digest
                     XmlAttribute codeAttribute = itemElement.Attributes["Code"];
                     // A missing Code attribute gives code 0; one that is present but not an
                     // integer throws.
-                    if ((codeAttribute == null ? true : int.TryParse(codeAttribute.Value, out code)))
+                    if (codeAttribute == null || int.TryParse(codeAttribute.Value, out code))
                     {
                         items.Add(new LogMessage(code, itemElement.InnerText));
                     }
