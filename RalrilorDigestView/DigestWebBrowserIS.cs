@@ -258,7 +258,7 @@ namespace Ralrilor.Digest.View
                                 EntityType enType = GetEntityType(element);
                                 // The value is a zero-based index into that document's entity list
                                 // of this type; a non-numeric or out-of-range value throws here.
-                                string v = GetEntetityValue(document, enType, Convert.ToInt32(value));
+                                string v = GetEntityValue(document, enType, Convert.ToInt32(value));
                                 ShowHtml(new DigestEntytiesMarker(document, GetEntity(document, enType, v)));
                                 return;
                             }
@@ -274,7 +274,7 @@ namespace Ralrilor.Digest.View
         }
 
 
-        private string GetEntetityValue(Document doc, EntityType entityType, int number)
+        private string GetEntityValue(Document doc, EntityType entityType, int number)
         {
             List<Entity> entities = doc.GetEntities(entityType);
             return entities[number].Text;
