@@ -258,8 +258,8 @@ namespace Ralrilor.Digest.View
                                 EntityType enType = GetEntityType(element);
                                 // The value is a zero-based index into that document's entity list
                                 // of this type; a non-numeric or out-of-range value throws here.
-                                string v = GetEntityValue(document, enType, Convert.ToInt32(value));
-                                ShowHtml(new DigestEntytiesMarker(document, GetEntity(document, enType, v)));
+                                string entityText = GetEntityValue(document, enType, Convert.ToInt32(value));
+                                ShowHtml(new DigestEntytiesMarker(document, GetEntity(document, enType, entityText)));
                                 return;
                             }
                             if (element.Equals(DigestUriFormer.macroSentence, StringComparison.OrdinalIgnoreCase))
@@ -284,14 +284,14 @@ namespace Ralrilor.Digest.View
         /// Markers are opened at "#Anchor" so the page scrolls to the highlighted item; other views
         /// open at the top. Objects that are not IView write no file but are still navigated to.
         /// </summary>
-        private void ShowHtml(Object perfomance)
+        private void ShowHtml(Object view)
         {
             TmpName = Guid.NewGuid().ToString();
-            if (perfomance is IView)
+            if (view is IView)
             {
-                SaveHtmlToFile((TmpHtmlFullFileName), (perfomance as IView).ContentAsHtmlString);
+                SaveHtmlToFile((TmpHtmlFullFileName), (view as IView).ContentAsHtmlString);
             }
-            if (perfomance is IMarker)
+            if (view is IMarker)
             {
                 Navigate(TmpHtmlFullFileName + "#Anchor");
             }
@@ -311,15 +311,15 @@ namespace Ralrilor.Digest.View
         /// following Navigate may point at a missing file, which the Navigating handler then
         /// cancels.
         /// </summary>
-        private void SaveHtmlToFile(string path, string st)
+        private void SaveHtmlToFile(string path, string html)
         {
             try
             {
                 using (FileStream fs = new FileStream(path, FileMode.Create))
                 {
-                    using (StreamWriter sr = new StreamWriter(fs, Encoding.UTF8))
+                    using (StreamWriter writer = new StreamWriter(fs, Encoding.UTF8))
                     {
-                        sr.Write(st);
+                        writer.Write(html);
                     }
                 }
             }
