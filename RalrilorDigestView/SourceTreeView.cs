@@ -81,8 +81,8 @@ namespace Ralrilor.Digest.View
             foreach (TreeNode node in parent)
             {
                 // Every node must have a non-null Tag, or ToString throws here.
-                string urlShort = Uri.UnescapeDataString(node.Tag.ToString());
-                if (urlShort.Equals(digestUrl.ToString(), StringComparison.OrdinalIgnoreCase))
+                string nodeUrl = Uri.UnescapeDataString(node.Tag.ToString());
+                if (nodeUrl.Equals(digestUrl.ToString(), StringComparison.OrdinalIgnoreCase))
                 {
                     if (!ReferenceEquals(SelectedNode, node))
                     {
