@@ -25,8 +25,8 @@ namespace Ralrilor.Digest
 		{
 			// Expects the channel name right after -remote; if -remote is last or absent the index
 			// falls outside the array.
-			int num = PropExistInCommandLine(args, remoteParam);
-			return args[num + 1];
+			int index = PropExistInCommandLine(args, remoteParam);
+			return args[index + 1];
 		}
 
 		public static IEnumerable<string> GetFileFromDigestCommandLine(string[] args)
