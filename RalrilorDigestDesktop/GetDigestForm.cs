@@ -138,7 +138,7 @@ namespace Ralrilor.Digest
                 }
                 if (item is ClipboardItem)
                 {
-                    segments.Add(TextSegment.CreatePlainTextSegment(((BaseSourceItem)(item as ClipboardItem)).View, ((ClipboardItem)item).Text));
+                    segments.Add(TextSegment.CreatePlainTextSegment(item.View, ((ClipboardItem)item).Text));
                 }
             }
             return ShowDialog(owner, segments, textProcessingParams);
