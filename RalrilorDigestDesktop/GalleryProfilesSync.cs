@@ -42,8 +42,8 @@ namespace Ralrilor.Digest
 			Brush brush = new SolidBrush(Color.White);
 			// The text box starts 10 pixels above mid-height so one line of 10-point text sits
 			// roughly centred.
-			var point = new RectangleF(3, (size.Height/2) - 10, size.Width - 3, (size.Height/2) + 10);
-			g.DrawString(name, font, brush, point);
+			var bounds = new RectangleF(3, (size.Height/2) - 10, size.Width - 3, (size.Height/2) + 10);
+			g.DrawString(name, font, brush, bounds);
 			return bmp;
 		}
 		/// <summary>
@@ -105,8 +105,7 @@ namespace Ralrilor.Digest
 			{
 				return name;
 			}
-			string str = name.Substring(0, _maxNameLength - 1);
-			return str + "...";
+			return name.Substring(0, _maxNameLength - 1) + "...";
 		}
 		/// <summary>
 		/// обработчик события, возникающего при нажатии на кнопку
