@@ -25,7 +25,7 @@ namespace Ralrilor.Digest
         {
             // Values are used only for duplicate checks; keys are just insertion indices.
             // ContainsValue makes this quadratic in the list size.
-            Dictionary<int, string> dicNouncy = new Dictionary<int, string>();
+            Dictionary<int, string> names = new Dictionary<int, string>();
             try
             {
                 XmlDocument doc = new XmlDocument();
@@ -34,15 +34,15 @@ namespace Ralrilor.Digest
                 // written first.
                 foreach (string fName in files)
                 {
-                    if (!dicNouncy.ContainsValue(fName))
+                    if (!names.ContainsValue(fName))
                     {
-                        dicNouncy.Add(dicNouncy.Count, fName);
+                        names.Add(names.Count, fName);
                         XmlElement mapElement = doc.CreateElement("File");
                         mapElement.InnerText = fName;
                         doc.DocumentElement.AppendChild(mapElement);
                         // Stops once count distinct names are written. A count of zero or below
                         // never matches, so every distinct name is written.
-                        if (dicNouncy.Count == count)
+                        if (names.Count == count)
                             break;
                     }
                 }
@@ -64,7 +64,7 @@ namespace Ralrilor.Digest
         public Stack<string> LoadListFiles(string fileSettingsPath)
         {
             Stack<string> files = new Stack<string>();
-            Dictionary<int, string> dicNouncy = new Dictionary<int, string>();
+            Dictionary<int, string> names = new Dictionary<int, string>();
             try
             {
                 using (XmlTextReader textReader = new XmlTextReader(fileSettingsPath))
@@ -75,7 +75,7 @@ namespace Ralrilor.Digest
                         // Each Text node is one file name, so a File element whose text is empty
                         // adds no entry.
                         if (nType == XmlNodeType.Text)
-                            dicNouncy.Add(dicNouncy.Count, textReader.Value);
+                            names.Add(names.Count, textReader.Value);
                     }
                 }
             }
@@ -85,9 +85,9 @@ namespace Ralrilor.Digest
             }
             // Pushing in reverse file order restores the original stack: the first name in the
             // file ends up on top, matching the order SaveFiles writes.
-            for (int i = dicNouncy.Count; i > 0; i--)
+            for (int i = names.Count; i > 0; i--)
             {
-                files.Push(dicNouncy[i - 1].ToString());
+                files.Push(names[i - 1]);
             }
             return files;
         }
