@@ -75,9 +75,9 @@ namespace Ralrilor.Digest
 		/// <summary>
 		/// если реквизит в строке, то кнопка реквизита помечается как отмеченная
 		/// </summary>
-		void SetChecked(Requisitions reqCurrent, Requisitions real, ButtonItem item)
+		void SetChecked(Requisitions reqCurrent, Requisitions requisition, ButtonItem item)
 		{
-			if ((reqCurrent & real) != 0)
+			if ((reqCurrent & requisition) != 0)
 			{
 				item.Checked = true;
 				return;
@@ -102,11 +102,11 @@ namespace Ralrilor.Digest
 		/// <summary>
 		/// если кнопка отмечена, то в сруктуру добавляется соответствующий реквизит
 		/// </summary>
-		void SetInSettings(TextProcessParams settings, Requisitions real, ButtonItem item)
+		void SetInSettings(TextProcessParams settings, Requisitions requisition, ButtonItem item)
 		{
 			if (item.Checked)
 			{
-				settings.Requisitions |= real;
+				settings.Requisitions |= requisition;
 			}
 		}		
 	}

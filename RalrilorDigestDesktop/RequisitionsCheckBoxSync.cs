@@ -72,9 +72,9 @@ namespace Ralrilor.Digest
 		/// <summary>
 		/// если реквизит в строке, то кнопка реквизита помечается как отмеченная
 		/// </summary>
-		void SetChecked(Requisitions reqCurrent, Requisitions real, CheckBoxItem item)
+		void SetChecked(Requisitions reqCurrent, Requisitions requisition, CheckBoxItem item)
 		{
-			if ((reqCurrent & real) != 0)
+			if ((reqCurrent & requisition) != 0)
 			{
 				item.Checked = true;
 				return;
@@ -97,11 +97,11 @@ namespace Ralrilor.Digest
 		/// <summary>
 		/// если кнопка отмечена, то в сруктуру добавляется соответствующий реквизит
 		/// </summary>
-		void SetInSettings(TextProcessParams settings, Requisitions real, CheckBoxItem item)
+		void SetInSettings(TextProcessParams settings, Requisitions requisition, CheckBoxItem item)
 		{
 			if (item.Checked)
 			{
-				settings.Requisitions |= real;
+				settings.Requisitions |= requisition;
 			}
 		}
 	}
