@@ -147,9 +147,9 @@ namespace Ralrilor.Digest
             using (FileStream stream = new FileStream(filePath, FileMode.Create,
                 FileAccess.Write, FileShare.Write))
             {
-                using (StreamWriter reader = new StreamWriter(stream))
+                using (StreamWriter writer = new StreamWriter(stream))
                 {
-                    reader.Write(settings);
+                    writer.Write(settings);
                 }
             }
         }
