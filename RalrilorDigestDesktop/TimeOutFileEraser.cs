@@ -107,7 +107,7 @@ namespace Ralrilor.Digest
         /// Holds the AccessDenied subscribers; the add and remove accessors lock on the instance so
         /// concurrent subscription does not lose handlers.
         /// </summary>
-        FileAccessEventHandler h;
+        FileAccessEventHandler _accessDenied;
 
         /// <summary>
         /// событие FileAccessEvent
@@ -117,12 +117,12 @@ namespace Ralrilor.Digest
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                h += value;
+                _accessDenied += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                h -= value;
+                _accessDenied -= value;
             }
         }
 
@@ -134,9 +134,9 @@ namespace Ralrilor.Digest
         {
             // No subscribers means a failed delete passes silently, since Erase swallows the
             // exception itself.
-            if (h != null)
+            if (_accessDenied != null)
             {
-                h(this, args);
+                _accessDenied(this, args);
             }
         }
         #endregion
