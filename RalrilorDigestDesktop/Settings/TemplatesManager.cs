@@ -244,13 +244,13 @@ namespace Ralrilor.Digest
 				var profiles = new Dictionary<string, Template>();
 				// Builds a new dictionary so renaming does not modify the collection being
 				// enumerated; on failure the old one is kept.
-				foreach (string str in _profiles.Keys)
+				foreach (string key in _profiles.Keys)
 				{
-					if (String.Compare(oldName, str, true) == 0)
+					if (String.Compare(oldName, key, true) == 0)
 					{
 						try
 						{
-							var profile = _profiles[str];
+							var profile = _profiles[key];
 							string dir = Path.GetDirectoryName(profile.Path);
 							string path = System.IO.Path.Combine(dir, newName + Extention);
 							// Throws, and so returns false, when a file with the new name exists
@@ -266,7 +266,7 @@ namespace Ralrilor.Digest
 					}
 					else
 					{
-						profiles.Add(str, _profiles[str]);
+						profiles.Add(key, _profiles[key]);
 					}
 				}
 				_profiles = profiles;
