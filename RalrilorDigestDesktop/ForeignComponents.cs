@@ -85,12 +85,12 @@ namespace Ralrilor.Digest
 					foreach (Match m in regex.Matches(content))
 					{
 
-						string iversion = m.Groups[1].Value.Replace(',', '.').Replace(" ", string.Empty);
-						var viversion = new Version(iversion);
+						string found = m.Groups[1].Value.Replace(',', '.').Replace(" ", string.Empty);
+						var foundVersion = new Version(found);
 						// Keeps the highest version found among all matches in the file.
-						var vmax = new Version(max);
-						if (viversion > vmax)
-							max = iversion;
+						var maxVersion = new Version(max);
+						if (foundVersion > maxVersion)
+							max = found;
 					}
 				}
 				version = "Version: " + (max == "0.0" ? "no data" : max);
