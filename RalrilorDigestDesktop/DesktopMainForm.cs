@@ -363,14 +363,14 @@ namespace Ralrilor.Digest
 
         private static TextProcessingResult LoadDigest(string filepath)
         {
-            string digestToXml = null;
+            string digestXml = null;
             using (System.IO.StreamReader sr = new System.IO.StreamReader(filepath))
             {
-                digestToXml = sr.ReadToEnd();
+                digestXml = sr.ReadToEnd();
                 sr.Close();
             }
 
-            return new TextProcessingResult(digestToXml);
+            return new TextProcessingResult(digestXml);
         }
 
         private void ShowDigest(TextProcessingResult digest)
@@ -434,9 +434,9 @@ namespace Ralrilor.Digest
 
         private void LoadFile(string file)
         {
-            var tmp = new List<string>();
-            tmp.Add(file);
-            LoadFiles(tmp);
+            var files = new List<string>();
+            files.Add(file);
+            LoadFiles(files);
         }
 
         private void AddSourceFiles(IEnumerable<string> files)
@@ -652,13 +652,13 @@ namespace Ralrilor.Digest
         /// Text from a remote client is parsed as digest XML and shown like a loaded file. Bad data
         /// is ignored so the window stays usable.
         /// </summary>
-        private void SetRefreshedData(string args)
+        private void SetRefreshedData(string digestXml)
         {
             try
             {
                 // A successful remote digest is treated as saved and locks the source list, the
                 // same as opening a digest file.
-                ShowDigest(new TextProcessingResult(args));
+                ShowDigest(new TextProcessingResult(digestXml));
                 _digestState = DesktopMainForm.DigestState.DigestSaved;
                 digestRibbonPanel.ShowDigest();
                 digestRibbonPanel.ClearSources();
@@ -1002,13 +1002,13 @@ namespace Ralrilor.Digest
                     // default. Its result then becomes the fallback for the current language, so a
                     // string missing from the current file shows in English instead of going
                     // blank.
-                    string order =
+                    string englishText =
                         TranslationManager.GetFileForID("EN").GetString(_sectionSystemText, propInfo.Name,
                                                                         (string)
                                                                         propInfo.GetValue(ribbonControl1.SystemText,
                                                                                           null));
                     propInfo.SetValue(ribbonControl1.SystemText,
-                                      TranslationManager.GetString(_sectionSystemText, propInfo.Name, order), null);
+                                      TranslationManager.GetString(_sectionSystemText, propInfo.Name, englishText), null);
                 }
             }
         }
@@ -1061,9 +1061,9 @@ namespace Ralrilor.Digest
             }
         }
 
-        private void ShowError(string mess)
+        private void ShowError(string message)
         {
-            MessageBox.Show(this, mess, UserMessages.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(this, message, UserMessages.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
 
@@ -1219,12 +1219,12 @@ namespace Ralrilor.Digest
 
         private void mail_Click(object sender, EventArgs e)
         {
-            DateTime deltaTime = DateTime.Now;
+            DateTime now = DateTime.Now;
             // Uses the invariant full date/time pattern with ':' replaced by '-', because Windows
             // file names cannot contain colons. For example 13:05:09 becomes 13-05-09.
-            string format = deltaTime.ToString("F", System.Globalization.DateTimeFormatInfo.InvariantInfo).Replace(":", "-");
+            string timeStamp = now.ToString("F", System.Globalization.DateTimeFormatInfo.InvariantInfo).Replace(":", "-");
             string tempDig = System.IO.Path.Combine(System.IO.Path.GetTempPath(),
-                                                    format + _digestExtentions[0]);
+                                                    timeStamp + _digestExtentions[0]);
             SaveDigest(_digestResult, tempDig);
             ExportMessage.SendCurrentDigestByMessage(tempDig);
             try
