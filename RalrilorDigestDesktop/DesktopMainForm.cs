@@ -497,11 +497,11 @@ namespace Ralrilor.Digest
             item.Tag = file;
             item.Text = number.ToString()+ ". " + System.IO.Path.GetFileName(file);
             item.Tooltip = file;
-            item.Click += button_Click;
+            item.Click += recentFileButton_Click;
             return item;
         }
 
-        private void button_Click(object sender, EventArgs e)
+        private void recentFileButton_Click(object sender, EventArgs e)
         {
             var item = (sender as ButtonItem);
             string file = (string)item.Tag;
@@ -773,7 +773,7 @@ namespace Ralrilor.Digest
             LoadFiles(files);
         }
 
-        private void cilpboardButton_Click(object sender, EventArgs e)
+        private void clipboardButton_Click(object sender, EventArgs e)
         {
             // Nothing is added when the clipboard has no text, which keeps empty clipboard sources
             // out of the list.
@@ -2659,7 +2659,7 @@ namespace Ralrilor.Digest
             this.clipboardButton.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlV);
             this.clipboardButton.SubItemsExpandWidth = 24;
             this.clipboardButton.Text = "<b>Append text from clipboard</b>\r\n<div padding=\"0,0,4,0\" width=\"170\">Append text from clipboard to source list</div>";
-            this.clipboardButton.Click += new System.EventHandler(this.cilpboardButton_Click);
+            this.clipboardButton.Click += new System.EventHandler(this.clipboardButton_Click);
             // 
             // labelItem2
             // 
