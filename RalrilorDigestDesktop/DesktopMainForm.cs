@@ -189,10 +189,10 @@ namespace Ralrilor.Digest
             // The suggested file name is the first word of the localized filter caption, e.g.
             // "Digest" from "Digest files".
             saveDigestFileDialog.FileName = filter.Split(' ')[0];
-            string extentions = GetSplittedExtensions();
+            string patterns = GetDigestPatterns();
             // Builds "caption (patterns)|patterns". With the default extensions this gives "Digest
             // files (*.digest;*.dig)|*.digest;*.dig".
-            filter = string.Format("{0} ({1})|{2}", filter, extentions, extentions);
+            filter = string.Format("{0} ({1})|{2}", filter, patterns, patterns);
             openDigestDialog.Filter = filter;
             saveDigestFileDialog.Filter = filter;
             saveDigestFileDialog.DefaultExt = _digestExtentions[0];
@@ -200,7 +200,7 @@ namespace Ralrilor.Digest
             // is inserted as its own entry before "All files".
             openSourcesDialog.Filter = string.Format(
                 @"All supported formats|*.txt;*.doc;*.xml;*.htm;*.html;*.rtf;*.docx;*.pdf;*.rar;*.zip;*.7z;*.tar;*.arj;*.gz;*.eml;*.msg;*.odp;*.odt;*.sxw;{0}|Files with text (*.txt;*.doc;*.xml;*.htm;*.html;*.rtf;*.docx;*.pdf;*.odp;*.odt;*.sxw)|*.txt;*.doc;*.xml;*.htm;*.html;*.rtf;*.docx;*.pdf;*.odp;*.odt;*.sxw|MS Office files (*.doc;*.xml;*.rtf;*.docx)|*.doc;*.xml;*.rtf;*.docx|Open office formats (*.odp;*.odt;*.sxw)|*.odp;*.odt;*.sxw|Supported archives (*.rar;*.zip;*.7z;*.tar;*.arj;*.gz)|*.rar;*.zip;*.7z;*.tar;*.arj;*.gz;|EMail messages (*.eml;*.msg)|*.eml;*.msg;|{1}|All files (*.*)|*.*", 
-                extentions,
+                patterns,
                 filter);
             // Called once by hand so the Activate button's visibility is right before the event is
             // subscribed. The assignment below may then raise the event and update it again.
@@ -214,7 +214,7 @@ namespace Ralrilor.Digest
             activateButtonItem.Visible = !Product.ActiveProduct.Activated;
         }
 
-        private string GetSplittedExtensions()
+        private string GetDigestPatterns()
         {
             string[] all = new string[_digestExtentions.Length];
             for (int i = 0; i < all.Length; i++)
