@@ -1364,9 +1364,7 @@ namespace Ralrilor.Digest
             // and not again on release.
             if (msg.Msg == 256 || msg.Msg == 260) //WM_KEYDOWN or WM_SYSKEYDOWN
             {
-                Keys key = keyData;
-
-                switch (key)
+                switch (keyData)
                 {
                     // Shift+Tab and Shift+N only reveal the style menu and the custom color
                     // picker, which start hidden. The key still goes on to the base handler below,
