@@ -326,7 +326,7 @@ namespace Ralrilor.Digest
         {
             // Asks only when an unsaved generated digest or sources would be lost. A digest that
             // was loaded or saved is replaced without asking.
-            if (_digestState == DesktopMainForm.DigestState.DigestGenerated || digestRibbonPanel.Files.Count > 0)
+            if (_digestState == DigestState.DigestGenerated || digestRibbonPanel.Files.Count > 0)
             {
                 if (MessageBox.Show(UserMessages.ClearsAllData, UserMessages.Warning, MessageBoxButtons.OKCancel,
                                 MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1) == DialogResult.Cancel)
@@ -355,7 +355,7 @@ namespace Ralrilor.Digest
             }
             // A loaded digest counts as saved, so closing the form will not prompt for it. The
             // source list is cleared and locked, because this digest has no sources behind it.
-            _digestState = DesktopMainForm.DigestState.DigestSaved;
+            _digestState = DigestState.DigestSaved;
             digestRibbonPanel.ShowDigest();
             digestRibbonPanel.ClearSources();
             digestRibbonPanel.SetEnableSources(false);
@@ -385,7 +385,7 @@ namespace Ralrilor.Digest
             // actions never run without a digest.
             if (digest == null)
             {
-                _digestState = DesktopMainForm.DigestState.NoDigest;
+                _digestState = DigestState.NoDigest;
                 SetDigestActionsEnable(false);
                 return;
             }
@@ -659,7 +659,7 @@ namespace Ralrilor.Digest
                 // A successful remote digest is treated as saved and locks the source list, the
                 // same as opening a digest file.
                 ShowDigest(new TextProcessingResult(digestXml));
-                _digestState = DesktopMainForm.DigestState.DigestSaved;
+                _digestState = DigestState.DigestSaved;
                 digestRibbonPanel.ShowDigest();
                 digestRibbonPanel.ClearSources();
                 digestRibbonPanel.SetEnableSources(false);
@@ -858,7 +858,7 @@ namespace Ralrilor.Digest
             // Prompts only for a generated digest that has not been saved. Yes saves first and
             // cancels the close if the save dialog is cancelled. No closes and discards the
             // digest. Cancel keeps the form open.
-            if (_digestState == DesktopMainForm.DigestState.DigestGenerated)
+            if (_digestState == DigestState.DigestGenerated)
             {
                 switch (MessageBox.Show(UserMessages.CloseAllData, UserMessages.Warning, 
                     MessageBoxButtons.YesNoCancel,
