@@ -404,16 +404,16 @@ namespace Ralrilor.Digest
             // Clear runs first so loading never mixes with old content; a wrong root name throws
             // only after the current content has been wiped.
             this.Clear();
-            if (root.Name != "Document")
+            if (root.Name != NameElementRoot)
             {
                 throw new IOException("Root element must be Document");
             }
-            XmlAttribute nameAttr = root.Attributes["Name"];
+            XmlAttribute nameAttr = root.Attributes[NameAttributeName];
             if (nameAttr != null)
             {
                 this.name = nameAttr.Value;
             }
-            XmlElement sourceInfoElement = root["SourceInfo"];
+            XmlElement sourceInfoElement = root[SourceInfo.NameElementRoot];
             if (sourceInfoElement != null)
             {
                 this.SourceInfo = new SourceInfo(sourceInfoElement);
@@ -423,8 +423,8 @@ namespace Ralrilor.Digest
             ReadStructure(root);
             ReadEntities(root);
             ReadDigest(root);
-            ReadMessagesList(root, "Errors", this.errors, "Error");
-            ReadMessagesList(root, "Warnings", this.warnings, "Warning");
+            ReadMessagesList(root, NameElementErrors, this.errors, NameElementError);
+            ReadMessagesList(root, NameElementWarnings, this.warnings, NameElementWarning);
         }
 
         public string ToXmlString()
@@ -463,10 +463,10 @@ namespace Ralrilor.Digest
         {
             if (!string.IsNullOrEmpty(this.name))
             {
-                XmlHelper.AppendAttribute(root, "Name", this.name);
+                XmlHelper.AppendAttribute(root, NameAttributeName, this.name);
             }
             // SourceInfo is written whatever the requisitions are.
-            this.SourceInfo.FillXmlElement(XmlHelper.AppendChild(root, "SourceInfo"));
+            this.SourceInfo.FillXmlElement(XmlHelper.AppendChild(root, SourceInfo.NameElementRoot));
             if ((requisitions & Requisitions.Source) != 0)
             {
                 StoreSource(root);
@@ -489,19 +489,19 @@ namespace Ralrilor.Digest
             // empty lists produce no element.
             if (this.Errors.Count > 0)
             {
-                XmlElement errorsElement = XmlHelper.AppendChild(root, "Errors");
-                StoreMessageList(errorsElement, this.Errors, "Error");
+                XmlElement errorsElement = XmlHelper.AppendChild(root, NameElementErrors);
+                StoreMessageList(errorsElement, this.Errors, NameElementError);
             }
             if (this.Warnings.Count > 0)
             {
-                XmlElement warningsElement = XmlHelper.AppendChild(root, "Warnings");
-                StoreMessageList(warningsElement, this.Warnings, "Warning");
+                XmlElement warningsElement = XmlHelper.AppendChild(root, NameElementWarnings);
+                StoreMessageList(warningsElement, this.Warnings, NameElementWarning);
             }
         }
 
         private void StoreSource(XmlElement root)
         {
-            XmlElement sourceElement = root.OwnerDocument.CreateElement("Source");
+            XmlElement sourceElement = root.OwnerDocument.CreateElement(NameElementSource);
             sourceElement.InnerText = this.Text;
             root.AppendChild(sourceElement);
         }
@@ -512,16 +512,16 @@ namespace Ralrilor.Digest
         /// </summary>
         private void StoreStructure(XmlElement root)
         {
-            XmlElement paragraphsElement = root.OwnerDocument.CreateElement("Paragraphs");
+            XmlElement paragraphsElement = root.OwnerDocument.CreateElement(NameElementParagraphs);
             foreach (Paragraph paragraph in this.Paragraphs)
             {
-                XmlElement paragraphElement = root.OwnerDocument.CreateElement("P");
+                XmlElement paragraphElement = root.OwnerDocument.CreateElement(NameElementParagraph);
                 this.FillElementAttributesForFragment(paragraphElement, paragraph);
                 foreach (Sentence sentence in paragraph.Sentences)
                 {
-                    XmlElement sentenceElement = root.OwnerDocument.CreateElement("S");
+                    XmlElement sentenceElement = root.OwnerDocument.CreateElement(NameElementSentence);
                     this.FillElementAttributesForFragment(sentenceElement, sentence);
-                    XmlAttribute languageAttribute = root.OwnerDocument.CreateAttribute("Lang");
+                    XmlAttribute languageAttribute = root.OwnerDocument.CreateAttribute(NameAttributeLanguage);
                     languageAttribute.Value = LanguagesUtilites.LanguageToXmlString(sentence.Language);
                     sentenceElement.Attributes.Append(languageAttribute);
                     paragraphElement.AppendChild(sentenceElement);
@@ -533,9 +533,9 @@ namespace Ralrilor.Digest
 
         private void FillElementAttributesForFragment(XmlElement element, Fragment fragment)
         {
-            XmlAttribute startAttribute = element.OwnerDocument.CreateAttribute("S");
+            XmlAttribute startAttribute = element.OwnerDocument.CreateAttribute(NameAttributeStartPosition);
             startAttribute.Value = fragment.Start.ToString(this.invariantFormat);
-            XmlAttribute lengthAttribute = element.OwnerDocument.CreateAttribute("L");
+            XmlAttribute lengthAttribute = element.OwnerDocument.CreateAttribute(NameAttributeLength);
             lengthAttribute.Value = fragment.Length.ToString(this.invariantFormat);
             element.Attributes.Append(startAttribute);
             element.Attributes.Append(lengthAttribute);
@@ -543,17 +543,17 @@ namespace Ralrilor.Digest
 
         private void StoreEntities(XmlElement root)
         {
-            XmlElement entitiesElement = root.OwnerDocument.CreateElement("Entities");
+            XmlElement entitiesElement = root.OwnerDocument.CreateElement(NameElementEntities);
             foreach (Entity entity in this.Entities.Values)
             {
-                XmlElement entityElement = root.OwnerDocument.CreateElement("Entity");
-                XmlHelper.AppendAttribute(entityElement, "Key", entity.Key);
-                XmlHelper.AppendAttribute(entityElement, "Type", EntityTypeUtilites.ETToString(entity.EntityType));
-                XmlHelper.AppendAttribute(entityElement, "Text", entity.Text);
-                XmlElement entriesElement = root.OwnerDocument.CreateElement("Entries");
+                XmlElement entityElement = root.OwnerDocument.CreateElement(NameElementEntity);
+                XmlHelper.AppendAttribute(entityElement, NameAttributeKey, entity.Key);
+                XmlHelper.AppendAttribute(entityElement, NameAttributeType, EntityTypeUtilites.ETToString(entity.EntityType));
+                XmlHelper.AppendAttribute(entityElement, NameAttributeText, entity.Text);
+                XmlElement entriesElement = root.OwnerDocument.CreateElement(NameElementEntries);
                 foreach (Fragment entry in entity.Entries)
                 {
-                    XmlElement entryElement = root.OwnerDocument.CreateElement("Entry");
+                    XmlElement entryElement = root.OwnerDocument.CreateElement(NameElementEntry);
                     this.FillElementAttributesForFragment(entryElement, entry);
                     entriesElement.AppendChild(entryElement);
                 }
@@ -565,10 +565,10 @@ namespace Ralrilor.Digest
 
         private void StoreDigest(XmlElement root)
         {
-            XmlElement digestElement = root.OwnerDocument.CreateElement("Digest");
+            XmlElement digestElement = root.OwnerDocument.CreateElement(NameElementDigest);
             foreach (ITextSource sentence in this.Digest.Sentences)
             {
-                XmlElement sentenceElement = root.OwnerDocument.CreateElement("S");
+                XmlElement sentenceElement = root.OwnerDocument.CreateElement(NameElementSentence);
                 // Written with ToString, while DigestSentences uses Text; the two agree only where
                 // ToString returns the text.
                 sentenceElement.InnerText = sentence.ToString();
@@ -583,7 +583,7 @@ namespace Ralrilor.Digest
             {
                 XmlElement itemElement = XmlHelper.AppendChild(root, nameElementItem, item.Text);
                 // Concat turns the code into its decimal text, for example 404 becomes "404".
-                XmlHelper.AppendAttribute(itemElement, "Code", string.Concat(item.Code));
+                XmlHelper.AppendAttribute(itemElement, NameAttributeCode, string.Concat(item.Code));
             }
         }
 
@@ -596,7 +596,7 @@ namespace Ralrilor.Digest
                 {
                     XmlHelper.CheckElementName(itemElement, nameElementItem);
                     int code = 0;
-                    XmlAttribute codeAttribute = itemElement.Attributes["Code"];
+                    XmlAttribute codeAttribute = itemElement.Attributes[NameAttributeCode];
                     // A missing Code attribute gives code 0; one that is present but not an
                     // integer throws.
                     if (codeAttribute == null || int.TryParse(codeAttribute.Value, out code))
@@ -613,7 +613,7 @@ namespace Ralrilor.Digest
 
         private void ReadSource(XmlElement root)
         {
-            XmlElement sourceElement = root["Source"];
+            XmlElement sourceElement = root[NameElementSource];
             if (sourceElement != null)
             {
                 this.Text = sourceElement.InnerText;
@@ -628,8 +628,8 @@ namespace Ralrilor.Digest
         private void ReadTextFragment(Fragment fragment, XmlElement element)
         {
 
-            XmlAttribute startAttribute = element.Attributes["S"];
-            XmlAttribute lengthAttribute = element.Attributes["L"];
+            XmlAttribute startAttribute = element.Attributes[NameAttributeStartPosition];
+            XmlAttribute lengthAttribute = element.Attributes[NameAttributeLength];
             if (startAttribute == null)
             {
                 throw new IOException("Can't find attribute \"S\"");
@@ -656,7 +656,7 @@ namespace Ralrilor.Digest
         private void ReadSentence(Sentence sentence, XmlElement element)
         {
             this.ReadTextFragment(sentence, element);
-            XmlAttribute languageAttribute = element.Attributes["Lang"];
+            XmlAttribute languageAttribute = element.Attributes[NameAttributeLanguage];
             // With no Lang attribute the sentence keeps the language a new Sentence starts with.
             if (languageAttribute != null)
             {
@@ -667,24 +667,24 @@ namespace Ralrilor.Digest
 
         private void ReadStructure(XmlElement root)
         {
-            XmlElement paragraphsElement = root["Paragraphs"];
+            XmlElement paragraphsElement = root[NameElementParagraphs];
             if (paragraphsElement != null)
             {
                 // The casts assume every child is an element; a comment or text node between
                 // elements makes the foreach throw InvalidCastException.
                 foreach (XmlElement paragraphElement in paragraphsElement.ChildNodes)
                 {
-                    XmlHelper.CheckElementName(paragraphElement, "P");
+                    XmlHelper.CheckElementName(paragraphElement, NameElementParagraph);
                     Paragraph paragraph = new Paragraph();
                     this.ReadTextFragment(paragraph, paragraphElement);
                     foreach (XmlElement sentenceElement in paragraphElement.ChildNodes)
                     {
-                        XmlHelper.CheckElementName(sentenceElement, "S");
+                        XmlHelper.CheckElementName(sentenceElement, NameElementSentence);
                         Sentence sentence = new Sentence();
                         this.ReadSentence(sentence, sentenceElement);
                         foreach (XmlElement wordElement in sentenceElement.ChildNodes)
                         {
-                            XmlHelper.CheckElementName(wordElement, "W");
+                            XmlHelper.CheckElementName(wordElement, NameElementWord);
                             Word word = new Word();
                             this.ReadTextFragment(word, wordElement);
                             sentence.Words.Add(word);
@@ -702,28 +702,28 @@ namespace Ralrilor.Digest
 
         private void ReadEntities(XmlElement root)
         {
-            XmlElement entitiesElement = root["Entities"];
+            XmlElement entitiesElement = root[NameElementEntities];
             if (entitiesElement != null)
             {
                 foreach (XmlElement entityElement in entitiesElement.ChildNodes)
                 {
                     
-                    XmlHelper.CheckElementName(entityElement, "Entity");
+                    XmlHelper.CheckElementName(entityElement, NameElementEntity);
                     // Key, Type and Text are required; if one is missing the lookup returns null
                     // and reading its value throws NullReferenceException.
-                    string key = entityElement.Attributes["Key"].Value;
-                    EntityType entityType = EntityTypeUtilites.StringToET(entityElement.Attributes["Type"].Value);
-                    string text = entityElement.Attributes["Text"].Value;
+                    string key = entityElement.Attributes[NameAttributeKey].Value;
+                    EntityType entityType = EntityTypeUtilites.StringToET(entityElement.Attributes[NameAttributeType].Value);
+                    string text = entityElement.Attributes[NameAttributeText].Value;
                     Entity entity = new Entity(entityType, this, key, text);
                     this.Entities.Add(entity.Key, entity);
-                    XmlElement entriesElement = entityElement["Entries"];
+                    XmlElement entriesElement = entityElement[NameElementEntries];
                     if (entriesElement == null)
                     {
                         continue;
                     }
                     foreach (XmlElement entryElement in entriesElement.ChildNodes)
                     {
-                        XmlHelper.CheckElementName(entryElement, "Entry");
+                        XmlHelper.CheckElementName(entryElement, NameElementEntry);
                         Fragment fragment = new Fragment();
                         this.ReadTextFragment(fragment, entryElement);
                         entity.Entries.Add(fragment);
@@ -734,12 +734,12 @@ namespace Ralrilor.Digest
 
         private void ReadDigest(XmlElement root)
         {
-            XmlElement digestElement = root["Digest"];
+            XmlElement digestElement = root[NameElementDigest];
             if (digestElement != null)
             {
                 foreach (XmlElement sentenceElement in digestElement.ChildNodes)
                 {
-                    XmlHelper.CheckElementName(sentenceElement, "S");
+                    XmlHelper.CheckElementName(sentenceElement, NameElementSentence);
                     // Digest sentences come back as plain text containers with no position in the
                     // source.
                     this.Digest.Sentences.Add(new TextContainer(sentenceElement.InnerText));
