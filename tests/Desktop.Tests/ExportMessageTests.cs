@@ -6,7 +6,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// M9: the digest file is handed to the mail program (without MAPI: the xdg-email composer,
+    /// The digest file is handed to the mail program (without MAPI: the xdg-email composer,
     /// whose stand-in in stubs/Mail records the message and keeps a copy of the attachment).
     /// </summary>
     public class ExportMessageTests

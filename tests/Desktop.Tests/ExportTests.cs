@@ -8,7 +8,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// M8: export asks the parts with the settings form, keeps them, and writes the view pages of
+    /// Export asks the parts with the settings form, keeps them, and writes the view pages of
     /// those parts into one HTML file; quick export and print use the kept parts.
     /// </summary>
     public class ExportTests

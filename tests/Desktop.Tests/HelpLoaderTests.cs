@@ -8,7 +8,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// M11: Help opens the help file of the current language, shipped beside the program, through
+    /// Help opens the help file of the current language, shipped beside the program, through
     /// the desktop opener (its stand-in in stubs/Opener records what it is handed).
     /// </summary>
     public class HelpLoaderTests

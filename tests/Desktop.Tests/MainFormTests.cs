@@ -126,7 +126,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M1: Open sources replaces the list and enables making a digest; Append adds to it.
+        /// Open sources replaces the list and enables making a digest; Append adds to it.
         /// </summary>
         [Fact]
         public void OpenAndAppendSources_FillTheSourceList()
@@ -142,7 +142,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M2: the processing dialog makes a digest of a file and a clipboard text, one document each.
+        /// The processing dialog makes a digest of a file and a clipboard text, one document each.
         /// </summary>
         [Fact]
         public void ProcessingDialog_MakesDigestOfFileAndClipboardText()
@@ -158,7 +158,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M2: Cancel in the processing dialog; the cancelled run ends while its message is still
+        /// Cancel in the processing dialog; the cancelled run ends while its message is still
         /// open, and after OK the dialog closes.
         /// </summary>
         [Fact]
@@ -228,7 +228,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M2: a query over the size limit is not sent; after its message the dialog answers Cancel.
+        /// A query over the size limit is not sent; after its message the dialog answers Cancel.
         /// </summary>
         [Fact]
         public void ProcessingDialog_QueryOverSizeLimit_IsCancelled()
@@ -245,7 +245,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M2: a run stopped with Abort at a missing source keeps the digest made before, still
+        /// A run stopped with Abort at a missing source keeps the digest made before, still
         /// unsaved.
         /// </summary>
         [Fact]
@@ -270,7 +270,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M4: a saved digest opens again in the window with its documents.
+        /// A saved digest opens again in the window with its documents.
         /// </summary>
         [Fact]
         public void SavedDigest_OpensInTheWindow()
@@ -289,7 +289,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M4: a save whose write fails is reported and answers Cancel, so the digest still counts
+        /// A save whose write fails is reported and answers Cancel, so the digest still counts
         /// as unsaved.
         /// </summary>
         [Fact]
@@ -310,7 +310,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M13: an existing file that is not a digest, given as the only argument, opens as a source.
+        /// An existing file that is not a digest, given as the only argument, opens as a source.
         /// </summary>
         [Fact]
         public void CommandLine_SourceFile_OpensAsSource()
@@ -324,7 +324,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M10: a browser zoom key moves the zoom slider instead, and the slider sets the view's text
+        /// A browser zoom key moves the zoom slider instead, and the slider sets the view's text
         /// size.
         /// </summary>
         [Fact]
@@ -346,7 +346,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M14: closing keeps the zoom and the recent files; the next window reads them back.
+        /// Closing keeps the zoom and the recent files; the next window reads them back.
         /// </summary>
         [Fact]
         public void Close_SavesSettingsThatNextStartRestores()
@@ -369,7 +369,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M14: a window opened again under the same name has its own resizes recorded.
+        /// A window opened again under the same name has its own resizes recorded.
         /// </summary>
         [Fact]
         public void WindowSettings_FollowTheNewWindowOfAName()

@@ -20,7 +20,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M13: "-files a b" gives the files; "-list f" gives the lines of f and removes f.
+        /// "-files a b" gives the files; "-list f" gives the lines of f and removes f.
         /// </summary>
         [Fact]
         public void CommandLine_FilesAndList_GiveSources()
@@ -37,7 +37,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M13: "-remote channel" starts a server; a text sent through ObjectRemoting reaches it.
+        /// "-remote channel" starts a server; a text sent through ObjectRemoting reaches it.
         /// </summary>
         [Fact]
         public void CommandLine_Remote_ReceivesSentText()
@@ -64,7 +64,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M5: the recent list is saved newest first without repeats, cut to the count, and read back
+        /// The recent list is saved newest first without repeats, cut to the count, and read back
         /// in the same order.
         /// </summary>
         [Fact]
@@ -80,7 +80,7 @@ namespace Desktop.Tests
         }
 
         /// <summary>
-        /// M14: at start the temporary folder loses the files not used for longer than the timeout.
+        /// At start the temporary folder loses the files not used for longer than the timeout.
         /// </summary>
         [Fact]
         public void TimeoutFileEraser_RemovesOnlyOldFiles()

@@ -10,7 +10,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// M7: quick print sends the kept parts of the digest to the default printer. CI sets up a
+    /// Quick print sends the kept parts of the digest to the default printer. CI sets up a
     /// CUPS PDF queue as the default printer, writing its PDF files to /tmp/cups-pdf.
     /// </summary>
     public class PrintTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace Desktop.Tests
 {
 	/// <summary>
-	/// M3: the ribbon's settings controls reach the TextProcessParams through the sync classes.
+	/// The ribbon's settings controls reach the TextProcessParams through the sync classes.
 	/// </summary>
 	public class SettingsSyncTests
 	{

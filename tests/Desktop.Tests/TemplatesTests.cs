@@ -8,7 +8,7 @@ using Xunit;
 namespace Desktop.Tests
 {
 	/// <summary>
-	/// M6: templates saved, applied, renamed and removed through TemplatesManager and TemplatesSync.
+	/// Templates saved, applied, renamed and removed through TemplatesManager and TemplatesSync.
 	/// </summary>
 	public class TemplatesTests
 	{

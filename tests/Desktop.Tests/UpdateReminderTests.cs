@@ -9,7 +9,7 @@ using Xunit;
 namespace Desktop.Tests
 {
     /// <summary>
-    /// M11: the update check asks the update address for the newest version and compares it with
+    /// The update check asks the update address for the newest version and compares it with
     /// the running one.
     /// </summary>
     public class UpdateReminderTests

@@ -17,7 +17,7 @@ using Xunit;
 namespace Licensing.Tests
 {
     /// <summary>
-    /// The trial gate and the activation dialogs (jobs L1-L3), on a test product of its own
+    /// The trial gate and the activation dialogs, on a test product of its own
     /// (activation id Sybevik_GetRecapDoc) that is never activated.
     /// </summary>
     public class ActivationTests

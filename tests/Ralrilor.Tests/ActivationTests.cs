@@ -9,7 +9,7 @@ using Xunit;
 namespace Ralrilor.Tests
 {
     /// <summary>
-    /// T1 (the trial setup program) and the refusing paths of the activation codes.
+    /// The trial setup program and the refusing paths of the activation codes.
     /// </summary>
     public class ActivationTests
     {
@@ -40,7 +40,7 @@ namespace Ralrilor.Tests
         }
 
         /// <summary>
-        /// T1: "ActivationMaker id" writes the encrypted first-run stamp (now) and the registry marker.
+        /// "ActivationMaker id" writes the encrypted first-run stamp (now) and the registry marker.
         /// A test-only id is used so no product's trial is touched; its stamp and marker are removed after.
         /// </summary>
         [Fact]
@@ -82,7 +82,7 @@ namespace Ralrilor.Tests
         }
 
         /// <summary>
-        /// T1: with no argument nothing is written (no stamp, no log).
+        /// With no argument nothing is written (no stamp, no log).
         /// </summary>
         [Fact]
         public void ActivationMaker_NoArgumentWritesNothing()

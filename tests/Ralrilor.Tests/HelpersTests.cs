@@ -10,7 +10,7 @@ using Xunit;
 namespace Ralrilor.Tests
 {
     /// <summary>
-    /// R2: the Ralrilor helpers the jobs rest on, under Mono.
+    /// The Ralrilor helpers the jobs rest on, under Mono.
     /// </summary>
     public class HelpersTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace View.Tests
 {
     /// <summary>
-    /// M2's display (document tree and HTML pages) and M10's zoom.
+    /// The digest's display (document tree and HTML pages) and its zoom.
     /// </summary>
     public class DigestViewTests
     {
