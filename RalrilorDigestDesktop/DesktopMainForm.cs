@@ -26,7 +26,7 @@ namespace Ralrilor.Digest
 
         protected string _digestExportSchemeFile = "RecapExportScheme.recap";
 
-        protected string _helpFileHame = "DigestDesktop_en.chm";
+        protected string _helpFileName = "DigestDesktop_en.chm";
 
         protected string recentDocumentsLabelTranslate = "Recent files";
         protected string saveDigestButtonTranslate = "Save digest...";
