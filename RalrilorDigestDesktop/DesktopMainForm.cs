@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using Ralrilor.Common;
-using Isv738.Controls; using Evmenex = Isv738;
+using Isv738.Controls;
 using Iveonik.Licensing;
 using DevComponents.DotNetBar.Controls;
 using Iveonik.Converters;
@@ -1614,7 +1614,7 @@ namespace Ralrilor.Digest
             this.statusBar = new DevComponents.DotNetBar.Bar();
             this.zoomSlider = new DevComponents.DotNetBar.SliderItem();
             this.styleManager1 = new DevComponents.DotNetBar.StyleManager();
-            this.translationAgent1 = new Evmenex.Controls.TranslationAgent(this.components);
+            this.translationAgent1 = new Isv738.Controls.TranslationAgent(this.components);
             this.digestRibbonPanel = new DigestRibbonPanel();
             ((System.ComponentModel.ISupportInitialize)(this.integerInput1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.integerInput2)).BeginInit();
@@ -3349,7 +3349,7 @@ namespace Ralrilor.Digest
         private DevComponents.DotNetBar.ButtonItem digestButton;
         private DevComponents.DotNetBar.LabelItem countKeywords;
         private DevComponents.DotNetBar.GalleryContainer profilesGallery;
-        private Evmenex.Controls.TranslationAgent translationAgent1;
+        private Isv738.Controls.TranslationAgent translationAgent1;
         private DevComponents.DotNetBar.ButtonItem languageButton;
         private DevComponents.DotNetBar.LabelItem labelItem2;
         private DevComponents.DotNetBar.Bar statusBar;

@@ -1,5 +1,5 @@
-// Stand-in for the translation library (Isv738.Controls, also known as Evmenex.Controls), which
-// can't be had. This part reads one .lng language file: "[section]" lines and "key=value" lines.
+// Stand-in for the translation library (Isv738.Controls), which can't be had. This part reads one .lng
+// language file: "[section]" lines and "key=value" lines.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,5 @@
-// Stand-in for the translation library (Isv738.Controls, also known as Evmenex.Controls), which
-// can't be had. This part is the component a form drops on itself to hear of language changes.
+// Stand-in for the translation library (Isv738.Controls), which can't be had. This part is the
+// component a form drops on itself to hear of language changes.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

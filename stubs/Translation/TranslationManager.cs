@@ -1,6 +1,5 @@
-// Stand-in for the translation library (Isv738.Controls, also known as Evmenex.Controls), which
-// can't be had. This part finds the program's .lng files and answers strings in the current
-// language.
+// Stand-in for the translation library (Isv738.Controls), which can't be had. This part finds the
+// program's .lng files and answers strings in the current language.
 using System;
 using System.Collections.Generic;
 using System.IO;
